@@ -1,0 +1,9 @@
+using UnityEngine;
+using SPU;
+
+/// <summary>
+/// Same challenge behaviour as the base class, with no overrides.
+/// </summary>
+public class GameControllerChallengeMP : GameControllerChallenge {
+	
+}
