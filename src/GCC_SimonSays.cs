@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using P31;
 
 /// <summary>
 /// Memory challenge: the game auto-kicks the first progress chords of levelController.SoundsOrder,

@@ -1,5 +1,4 @@
 using UnityEngine;
-using P31;
 
 /// <summary>
 /// Timed challenge: score from shields hit before the timer ends, compared with the level's copper,

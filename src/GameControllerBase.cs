@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using P31;
-using SPU;
 
 public class GameControllerBase : MonoBehaviour
 {

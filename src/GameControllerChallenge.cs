@@ -1,5 +1,4 @@
 using UnityEngine;
-using SPU;
 
 /// <summary>
 /// Shared challenge flow: InitMatch, then InitTurn, then the subclass InitLevel, then StartMatch,

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SPU;
 
 /// <summary>
 /// Same challenge behaviour as the base class, with no overrides.

@@ -226,7 +226,7 @@ public class MMControl : MonoBehaviour {
         var champ = Global.championship;
 
         if (champ != null) {
-            if (champ.phase == ChampionshipInfo.Phase.Group) {
+            if (champ.phase == ChampionshipInfo.ChampionshipPhase.GroupStage) {
                 this.Game();
             } else {
                 this.SwitchToPane(MMControl.Pane.ChampLadder);
@@ -245,7 +245,7 @@ public class MMControl : MonoBehaviour {
     }
 
     public void LoadChampionship() {
-        if (Global.championship.phase == ChampionshipInfo.Phase.Group) {
+        if (Global.championship.phase == ChampionshipInfo.ChampionshipPhase.GroupStage) {
             this.SwitchToPane(MMControl.Pane.ChampGroup);
         } else {
             this.SwitchToPane(MMControl.Pane.ChampLadder);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TouchScript.Hit;
 
 public class PickChallenge : MonoBehaviour
 {

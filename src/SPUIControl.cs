@@ -135,7 +135,7 @@ public class SPUIControl : MonoBehaviour
         {
             Global.matchInfo.challengeNum = 0;
             LevelMode mode = Global.matchInfo.levelMode;
-            if (mode == LevelMode.BallsMode)
+            if (mode == LevelMode.OnlyBallsMode)
             {
                 if (Global.unlockedChallenge[1] != -1)
                 {
@@ -356,7 +356,7 @@ public class SPUIControl : MonoBehaviour
                 iTween.Hash("scale", new Vector3(2.5f, 1.5f, 1),
                 "time", .5f, "easetype", iTween.EaseType.linear));
 
-        if (levelController.currentLevelMode == LevelMode.BallsMode)
+        if (levelController.currentLevelMode == LevelMode.OnlyBallsMode)
         {            
             popup.SetTitle("balls limit");
             // Medal steps split the spare balls into thirds. With 10 balls and 4 shields, step is

@@ -1,0 +1,12 @@
+public enum LevelMode
+{
+	Training,
+	Tutorial,
+	Championship,
+	OnlyBallsMode,
+	OnlyTimeMode,
+	BallsAndTimeMode,
+	SimonSays,
+	KeepUp,
+	EndlessMelody
+}

@@ -1,0 +1,10 @@
+public enum ObstacleType
+{
+	BigShield,
+	MediumShield,
+	SmallShield,
+	TinyShield,
+	Box,
+	Can,
+	Chord
+}

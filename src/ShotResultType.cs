@@ -1,0 +1,5 @@
+public enum ShotResultType
+{
+	SimonSays_Focus,
+	SimonSays_Repeat
+}

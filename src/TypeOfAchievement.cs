@@ -1,0 +1,6 @@
+public enum TypeOfAchievement
+{
+	Penalty,
+	Challenge,
+	Other
+}
