@@ -237,34 +237,6 @@ public class GameControllerChallenge : GameControllerBase {
 		lastShotInfo = CreateShotInfo(launchVector, launchTime);
 		ShotInfoReceived(lastShotInfo);
 	}
-	
-	protected ShotInfo CreateShotInfo(Vector2 launchVector, float launchTime)
-	{
-		return CreateShotInfo(launchVector.x, launchVector.y, launchTime);
-	}
-	
-	protected ShotInfo CreateShotInfo(float launchVectorX, float launchVectorY, float launchTime)
-	{
-		// horizontal
-		float magnitude = Mathf.Sqrt((launchVectorX * launchVectorX) + (launchVectorY * launchVectorY));
-		// Only the swipe direction sets the sideways aim: x is the normalized horizontal part
-		// times 150, so swipe length has no effect on it.
-		float x = (launchVectorX / magnitude) * 150;
-		
-		// vertical
-		float y = Mathf.Clamp(launchVectorY - 70, 0, 170) * 0.6f;
-		
-		// forward
-		float z = 300;
-		
-		Vector3 newVector = new Vector3(x, y, z);
-		// After normalizing, speed depends only on swipe time: 220 * (1.5 - t / 2.4); example: t =
-		// 0.6 gives 220 * 1.25 = 275.
-		newVector /= newVector.magnitude;
-		newVector *= 1.5f -( launchTime / 2.4f);
-		newVector *= 220;
-		return new ShotInfo(newVector);
-	}
 
 	public virtual void ShotInfoReceived(ShotInfo si)
 	{
@@ -285,13 +257,6 @@ public class GameControllerChallenge : GameControllerBase {
 		{
 			LaunchRandomKeeper();
 		}
-	}
-	
-	public void LaunchRandomKeeper()
-	{
-		// Keeper target: x is in -0.83 to 0.83 and y is in -0.24 to 0.96, from Random.value in [0,
-		// 1].
-		keeper.MoveToShotPosition(-(UnityEngine.Random.value * 500-250)/300, (UnityEngine.Random.value * 300-60)/250);
 	}
 
 	public void IncreaseScore(int amount)

@@ -39,7 +39,7 @@ public class ShotResultPopup : MonoBehaviour {
 			slider.Slide("Post!", time, delay);
 			break;
 		case ShotResult.TieBreaker:
-			slider.Slide("Extra time!", time, delay);
+			slider.Slide("Tie breaker!", time, delay);
 			break;
 		}
 	}

@@ -174,7 +174,7 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		internal readonly SortedDictionary<string, bool> bools = new SortedDictionary<string, bool>();
+		public readonly SortedDictionary<string, bool> bools = new SortedDictionary<string, bool>();
 
 		public void SetBool(string name, bool value) { bools[name] = value; }
 

@@ -127,10 +127,13 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 
+		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+
 		/// <summary>
-		/// Calls the method on every component of an active object; nothing receiving it is an error.
+		/// Calls the method on every component of an active object; nothing receiving it is an
+		/// error unless the options say otherwise.
 		/// </summary>
-		public void SendMessage(string methodName, object value)
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!activeInHierarchy) return;
 			bool received = false;
@@ -138,7 +141,7 @@ namespace UnityEngine
 			{
 				if (c is MonoBehaviour && !c.destroyed && Engine.Call(c, methodName, value, value != null)) received = true;
 			}
-			if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
 		/// <summary>
@@ -160,6 +163,8 @@ namespace UnityEngine
 			return null;
 		}
 	}
+
+	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public class Component : Object
 	{

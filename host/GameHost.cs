@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// Plays the engine's part: starts the game at the Menu scene, runs frames at 60 a second, and takes
+/// a player's touches, keys and the ball's contacts as typed commands, one a line.
+/// </summary>
+public static class GameHost
+{
+	private static TextWriter output;
+
+	public static void Run(TextReader input, TextWriter writer, string prefsFile, int seed)
+	{
+		output = writer;
+		Engine.Output = writer;
+		PlayerPrefs.FilePath = prefsFile;
+		PlayerPrefs.Load();
+		UnityEngine.Random.seed = seed;
+		Resources.Root = Path.Combine(AppContext.BaseDirectory, "Resources");
+		Scenes.Register();
+		Engine.LoadFirstLevel("Menu");
+		string line;
+		while (!Engine.QuitRequested && (line = input.ReadLine()) != null)
+		{
+			line = line.Trim();
+			if (line.Length == 0 || line.StartsWith("#")) continue;
+			output.WriteLine("> " + line);
+			if (line == "quit") break;
+			Execute(line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+		}
+		PlayerPrefs.Save();
+		output.Flush();
+	}
+
+	private static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	private static void Execute(string[] args)
+	{
+		switch (args[0])
+		{
+		case "wait":
+			Frames(Mathf.RoundToInt(Number(args[1]) * 60));
+			break;
+		case "tap":
+			Drag(Touchable(args[1]), 0, 0, 0);
+			break;
+		case "drag":
+			Drag(Touchable(args[1]), Number(args[2]), Number(args[3]), args.Length > 4 ? Number(args[4]) : 0.3f);
+			break;
+		case "swipe":
+			SwipeController area = Engine.SceneObjects().Select(o => o.GetComponent<SwipeController>()).FirstOrDefault(s => s != null && s.gameObject.activeInHierarchy);
+			Drag(area == null ? null : area.gameObject, Number(args[1]), Number(args[2]), Number(args[3]));
+			break;
+		case "hit":
+			GameObject ball = GameObject.Find("Ball"), target = Resolve(args[1]);
+			output.WriteLine(ball != null && target != null && Physics.Contact(ball, target) ? "contact" : "no contact");
+			Frames(1);
+			break;
+		case "key":
+			Input.PressKey(KeyCode.Escape);
+			Frames(1);
+			Input.ReleaseKey(KeyCode.Escape);
+			Frames(1);
+			break;
+		case "show":
+			GameObject go = Resolve(args[1]);
+			output.WriteLine(go == null ? "not found" : Describe(go));
+			break;
+		case "list":
+			foreach (GameObject o in Engine.SceneObjects().Where(TakesTouches)) output.WriteLine(PathOf(o));
+			break;
+		case "prefs":
+			foreach (KeyValuePair<string, object> kv in PlayerPrefs.Entries) output.WriteLine(kv.Key + " = " + PlayerPrefs.Format(kv.Value));
+			break;
+		case "scene":
+			output.WriteLine(Application.loadedLevelName);
+			break;
+		default:
+			output.WriteLine("unknown command");
+			break;
+		}
+	}
+
+	private static void Frames(int count)
+	{
+		for (int i = 0; i < count && !Engine.QuitRequested; i++) Engine.Frame();
+	}
+
+	/// <summary>
+	/// The finger goes down on the object, moves by dx,dy pixels over the seconds given (one
+	/// OnTouchDrag a frame) and comes up, as the touch dispatcher sends them.
+	/// </summary>
+	private static void Drag(GameObject go, float dx, float dy, float seconds)
+	{
+		if (go == null)
+		{
+			output.WriteLine("nothing to touch there");
+			return;
+		}
+		Camera cam = Camera.main;
+		Vector3 start = cam != null ? cam.WorldToScreenPoint(go.transform.position) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+		Input.mousePosition = new Vector3(start.x, start.y, 0);
+		go.SendMessage("OnTouchDown", null, SendMessageOptions.DontRequireReceiver);
+		Frames(1);
+		int steps = Math.Max(1, Mathf.RoundToInt(seconds * 60));
+		for (int i = 1; i <= steps && (dx != 0 || dy != 0); i++)
+		{
+			Input.mousePosition = new Vector3(start.x + dx * i / steps, start.y + dy * i / steps, 0);
+			go.SendMessage("OnTouchDrag", null, SendMessageOptions.DontRequireReceiver);
+			Frames(1);
+		}
+		go.SendMessage("OnTouchUp", null, SendMessageOptions.DontRequireReceiver);
+		Frames(1);
+	}
+
+	private static GameObject Touchable(string path)
+	{
+		GameObject go = Resolve(path);
+		return go != null && TakesTouches(go) ? go : null;
+	}
+
+	private static bool TakesTouches(GameObject go)
+	{
+		Collider c = go.collider;
+		return go.activeInHierarchy && c != null && c.enabled && c.bounds.size.x > 1e-4f && c.bounds.size.y > 1e-4f && go.GetComponents<MonoBehaviour>().Any(b =>
+			new[] { "OnTouchDown", "OnTouchUp", "OnTouchDrag" }.Any(m => HasMethod(b.GetType(), m)));
+	}
+
+	private static bool HasMethod(Type type, string name)
+	{
+		for (Type t = type; t != null; t = t.BaseType)
+		{
+			if (t.GetMethod(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) != null) return true;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// An active object by its path of names from the root; name[i] picks the i-th of same-named
+	/// siblings.
+	/// </summary>
+	private static GameObject Resolve(string path)
+	{
+		IEnumerable<Transform> level = Engine.SceneObjects().Where(o => o.transform.parent == null).Select(o => o.transform);
+		Transform found = null;
+		foreach (string part in path.Split('/'))
+		{
+			string name = part;
+			int index = 0;
+			int bracket = part.IndexOf('[');
+			if (bracket > 0 && part.EndsWith("]"))
+			{
+				name = part.Substring(0, bracket);
+				index = int.Parse(part.Substring(bracket + 1, part.Length - bracket - 2));
+			}
+			found = level.Where(t => t.name == name && t.gameObject.activeInHierarchy).Skip(index).FirstOrDefault();
+			if (found == null) return null;
+			level = found.Cast<Transform>();
+		}
+		return found.gameObject;
+	}
+
+	private static string PathOf(GameObject go)
+	{
+		Transform t = go.transform;
+		IEnumerable<Transform> siblings = t.parent == null ? Engine.SceneObjects().Where(o => o.transform.parent == null).Select(o => o.transform) : t.parent.Cast<Transform>();
+		List<Transform> same = siblings.Where(s => s.name == t.name && s.gameObject.activeInHierarchy).ToList();
+		string part = same.Count > 1 ? t.name + "[" + same.IndexOf(t) + "]" : t.name;
+		return t.parent == null ? part : PathOf(t.parent.gameObject) + "/" + part;
+	}
+
+	private static string Describe(GameObject go)
+	{
+		List<string> parts = new List<string>();
+		parts.Add("active=" + go.activeInHierarchy.ToString().ToLower());
+		parts.Add("pos=" + go.transform.position);
+		parts.Add("scale=" + go.transform.localScale);
+		TextMesh text = go.GetComponent<TextMesh>();
+		if (text != null) parts.Add("text=\"" + text.text.Replace("\n", "\\n") + "\"");
+		Renderer r = go.renderer;
+		if (r != null)
+		{
+			Material m = r.sharedMaterial;
+			parts.Add("renderer=" + (r.enabled ? "on" : "off"));
+			if (m != null) parts.Add("material=" + m.name + " alpha=" + m.color.a.ToString("0.00", CultureInfo.InvariantCulture) + (m.mainTexture != null ? " texture=" + m.mainTexture.name : ""));
+		}
+		Collider c = go.collider;
+		if (c != null) parts.Add("collider=" + (c.enabled ? "on" : "off"));
+		foreach (AudioSource a in go.GetComponents<AudioSource>())
+		{
+			parts.Add("audio: volume=" + a.volume.ToString("0.00", CultureInfo.InvariantCulture) + " mute=" + a.mute.ToString().ToLower() + " played=" + a.playCount);
+		}
+		Animator animator = go.GetComponent<Animator>();
+		if (animator != null) parts.Add("animator: " + string.Join(" ", animator.bools.Select(b => b.Key + "=" + b.Value.ToString().ToLower())));
+		Animation animation = go.animation;
+		if (animation != null) parts.Add("animation=" + (animation.playing ?? "none"));
+		Camera cam = go.GetComponent<Camera>();
+		if (cam != null) parts.Add("camera=" + (cam.enabled ? "on" : "off"));
+		return string.Join(" ", parts);
+	}
+}
