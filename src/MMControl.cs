@@ -254,6 +254,7 @@ public class MMControl : MonoBehaviour {
 
     public void StartNewChampionship() {
         ChampionshipInfo.Clear();
+        Global.NewChampionship(Global.PlayerNationNum);
         this.SwitchToPane(MMControl.Pane.ChampGroup);
     }
 
