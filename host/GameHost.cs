@@ -190,6 +190,8 @@ public static class GameHost
 		}
 		Collider c = go.collider;
 		if (c != null) parts.Add("collider=" + (c.enabled ? "on" : "off"));
+		Rigidbody body = go.rigidbody;
+		if (body != null) parts.Add("velocity=" + body.velocity);
 		foreach (AudioSource a in go.GetComponents<AudioSource>())
 		{
 			parts.Add("audio: volume=" + a.volume.ToString("0.00", CultureInfo.InvariantCulture) + " mute=" + a.mute.ToString().ToLower() + " played=" + a.playCount);

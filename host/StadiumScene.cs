@@ -72,8 +72,8 @@ public static class StadiumScene
 		Initializator init = SceneKit.Obj("_Initializator", null).AddComponent<Initializator>();
 		init.controlObject = control;
 		init.levelObject = level;
-		init.resultsModelsPrefab = ResultsModels();
-		init.gameSceneAssetsPrefab = GameSceneAssets();
+		init.resultsModelsPrefab = ResultsModels(uniforms.resultsMat);
+		init.gameSceneAssetsPrefab = GameSceneAssets(uniforms);
 		init.uiChallengePrefab = ChallengeUI();
 		init.uiPenaltyPrefab = PenaltyUI();
 		init.resultsModelsAnchor = anchor.transform;
@@ -113,11 +113,12 @@ public static class StadiumScene
 		go.AddComponent<GameTrigger>().type = type;
 	}
 
-	private static GameObject ResultsModels()
+	private static GameObject ResultsModels(Material uniform)
 	{
 		GameObject root = SceneKit.Prefab("ResultsModels");
 		ResultsModels models = root.AddComponent<ResultsModels>();
 		GameObject player = SceneKit.Sprite("Player", root);
+		player.renderer.sharedMaterial = uniform;
 		models.player = player.AddComponent<Animator>();
 		models.restartNotice = SceneKit.Text("RestartNotice", root, 0, 2, "Restarting").gameObject;
 		models.opponentLeftNotice = SceneKit.Text("OpponentLeft", root, 0, 2, "Opponent left").gameObject;
@@ -126,9 +127,9 @@ public static class StadiumScene
 
 	/// <summary>
 	/// Ball on the penalty spot, keeper on the goal line (its body is the Keeper trigger) and the
-	/// shooter behind the ball.
+	/// shooter behind the ball, each wearing its kit material (Uniforms swaps their textures).
 	/// </summary>
-	private static GameObject GameSceneAssets()
+	private static GameObject GameSceneAssets(Uniforms uniforms)
 	{
 		GameObject root = SceneKit.Prefab("GameSceneAssets");
 		GameSceneAssets assets = root.AddComponent<GameSceneAssets>();
@@ -141,6 +142,7 @@ public static class StadiumScene
 		GameObject keeper = SceneKit.Quad("Keeper", root, 0, 0, 0.3f, 1, 2);
 		keeper.layer = LayerMask.NameToLayer("Keeper");
 		keeper.collider.isTrigger = true;
+		keeper.renderer.sharedMaterial = uniforms.keeperMat;
 		keeper.AddComponent<GameTrigger>().type = GameTrigger.Type.Keeper;
 		SceneKit.Clips(keeper, keeperClips);
 		assets.keeper = keeper.AddComponent<Keeper>();
@@ -148,6 +150,7 @@ public static class StadiumScene
 		assets.keeper.ball = ball.transform;
 
 		GameObject shooter = SceneKit.Sprite("Shooter", root, -0.8f, 0, -12.2f);
+		shooter.renderer.sharedMaterial = uniforms.shooterMat;
 		SceneKit.Clips(shooter, "idle", "strike_win");
 		assets.shooter = shooter.AddComponent<Shooter>();
 		assets.shooter.hips = SceneKit.Obj("Hips", shooter, 0, 1).transform;
@@ -162,11 +165,9 @@ public static class StadiumScene
 	{
 		GameObject root = SceneKit.Prefab("ChallengeUI");
 		SPUIControl ui = root.AddComponent<SPUIControl>();
-		ui.trophy = SceneKit.Sprite("Trophy", root, 0, 2);
 		ui.trophyMats = new[] { new Material("TrophyCopper"), new Material("TrophySilver"), new Material("TrophyGold") };
 		ui.menu = SceneKit.Obj("Menu", root);
 		UIButton("Resume", ui.menu, ui, "HideMenuAction");
-		UIButton("Restart", ui.menu, ui, "RestartMatchAction");
 		UIButton("Quit", ui.menu, ui, "QuitToMainAction");
 		ui.menu.SetActive(false);
 		ui.menuBar = SceneKit.Obj("MenuBar", root);
@@ -191,6 +192,8 @@ public static class StadiumScene
 		GameObject results = SceneKit.Obj("Results", root);
 		SPResultPane pane = results.AddComponent<SPResultPane>();
 		ui.resultsPane = pane;
+		// The trophy belongs to the result pane, so a restart (which hides the pane) hides it too.
+		ui.trophy = SceneKit.Sprite("Trophy", results, 0, 2);
 		pane.goalsPlayer = SceneKit.Text("Score", results);
 		pane.nextChallenge = UIButton("Next", results, ui, "NextMatchAction");
 		SceneKit.Sprite("Label", pane.nextChallenge);
@@ -208,12 +211,14 @@ public static class StadiumScene
 
 		ui.shotResultPopup = Banner(root);
 
-		GameObject popup = SceneKit.Quad("Popup", root, 0, 0, 0.5f, 0, 0);
+		// Built at full size and shrunk afterwards, so its texts keep their own scale.
+		GameObject popup = SceneKit.Quad("Popup", root, 0, 0, 0.5f);
 		ui.popup = popup.AddComponent<SPChallengePopup>();
 		ui.popup.title = SceneKit.Text("Title", popup);
 		ui.popup.number = SceneKit.Text("Number", popup);
 		ui.popup.badges = new[] { SceneKit.Sprite("Copper", popup), SceneKit.Sprite("Silver", popup), SceneKit.Sprite("Gold", popup) };
 		ui.popup.bias = new[] { SceneKit.Text("CopperRange", popup), SceneKit.Text("SilverRange", popup), SceneKit.Text("GoldRange", popup) };
+		popup.transform.localScale = new Vector3(0, 0, 1);
 		popup.SetActive(false);
 		return root;
 	}

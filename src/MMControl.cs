@@ -295,6 +295,7 @@ public class MMControl : MonoBehaviour {
             this.windowManager.ShowAppRater();
             AppRate.isDialogVisible = false;
             AppRate.isRated = true;
+            PlayerPrefs.SetString("isRated", "true");
         }
     }
 
