@@ -48,7 +48,7 @@ public static class MenuScene
 		PickGameMode[] pads;
 		Panes panes = new Panes
 		{
-			main = Main(store, out pads),
+			main = MainPaneOf(store, out pads),
 			nationPick = NationPick(),
 			champGroup = Group(),
 			champLadder = Ladder(),
@@ -78,7 +78,7 @@ public static class MenuScene
 	/// The eight game-mode pads (their background's scale is the touch size), the player model, the
 	/// corner buttons and the nation and tutorial buttons.
 	/// </summary>
-	private static MainPane Main(StoreController store, out PickGameMode[] pads)
+	private static MainPane MainPaneOf(StoreController store, out PickGameMode[] pads)
 	{
 		GameObject root = Pane("MainPane");
 		MainPane pane = root.AddComponent<MainPane>();
