@@ -80,7 +80,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					bool serialized = engineType || (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly;
+					bool serialized = engineType || (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly;
 					if (!serialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					object value;
 					if (CloneValue(f.GetValue(source), map, out value)) f.SetValue(target, value);
@@ -122,7 +122,7 @@ namespace UnityEngine
 				result = list;
 				return true;
 			}
-			if (value.GetType().IsSerializable && !(value is Delegate) && value.GetType().Assembly != typeof(object).Assembly)
+			if (value.GetType().IsDefined(typeof(SerializableAttribute), false) && !(value is Delegate) && value.GetType().Assembly != typeof(object).Assembly)
 			{
 				object copy = Activator.CreateInstance(value.GetType(), true);
 				CopyFields(value, copy, map);
