@@ -18,24 +18,22 @@ public class ChallengeTests
 	/// </summary>
 	private static string Match(string mode, int tile, string unlocked, IEnumerable<string> commands, params string[] prefLines)
 	{
-		string prefs = GameRun.NewPrefs();
 		List<string> start = new List<string>();
+		string[] lines = new string[0];
 		if (unlocked == null)
 		{
-			start.AddRange(new[] { "wait 3", "tap NationPick/Flags/Flag03", "tap NationPick/Flags/Flag03", "wait 5" });
+			start.AddRange(GameRun.ToMain);
 		}
 		else
 		{
-			File.WriteAllLines(prefs, new[] { "int\tRunCounter\t1", "int\tLastPlayedNation\t3", "string\tunlockedChallenge\t" + unlocked }
-				.Concat(prefLines.Select(l => l.Replace(' ', '\t'))));
+			lines = new[] { "int\tRunCounter\t1", "int\tLastPlayedNation\t3", "string\tunlockedChallenge\t" + unlocked }
+				.Concat(prefLines.Select(l => l.Replace(' ', '\t'))).ToArray();
 			start.Add("wait 3");
 		}
 		start.AddRange(new[] { "tap MainPane/Modes/" + mode, "wait 5" });
 		start.AddRange(Enumerable.Repeat("tap Challenges/Tiles/Tile" + tile, tile == 0 ? 1 : 2));
 		start.Add("wait 3");
-		string output = GameRun.Play(prefs, start.Concat(commands).ToArray());
-		File.Delete(prefs);
-		return output;
+		return GameRun.PlayFresh(lines, start.Concat(commands));
 	}
 
 	private static IEnumerable<string> Run(params object[] parts)

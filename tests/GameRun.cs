@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
 using Xunit;
@@ -21,6 +23,29 @@ public static class GameRun
 			string path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
 			bool own = name.Name == "Host" || name.Name == "Game" || name.Name == "UnityEngine" || name.Name == "Plugins";
 			return own && File.Exists(path) ? LoadFromAssemblyPath(path) : null;
+		}
+	}
+
+	/// <summary>
+	/// A first run's way to the main pane: Spain picked with two taps, then the pane settles.
+	/// </summary>
+	public static readonly string[] ToMain = { "wait 3", "tap NationPick/Flags/Flag03", "tap NationPick/Flags/Flag03", "wait 5" };
+
+	/// <summary>
+	/// One run on a fresh prefs file that holds the lines given (type, key, value with tabs
+	/// between), deleted afterwards.
+	/// </summary>
+	public static string PlayFresh(IEnumerable<string> prefLines, IEnumerable<string> commands)
+	{
+		string prefs = NewPrefs();
+		File.WriteAllLines(prefs, prefLines);
+		try
+		{
+			return Play(prefs, commands.ToArray());
+		}
+		finally
+		{
+			File.Delete(prefs);
 		}
 	}
 

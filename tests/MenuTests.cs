@@ -9,25 +9,11 @@ using Xunit;
 /// </summary>
 public class MenuTests
 {
-	/// <summary>
-	/// The first run's way to the main pane: Spain picked with two taps, then the pane settles.
-	/// </summary>
-	private static readonly string[] ToMain = { "wait 3", "tap NationPick/Flags/Flag03", "tap NationPick/Flags/Flag03", "wait 4" };
-
 	// One run on a fresh prefs file of seed lines (type TAB key TAB value), from the main pane or not.
 	private static string Run(string[] seed, bool fromMain, params object[] commands)
 	{
-		string prefs = GameRun.NewPrefs();
-		File.WriteAllLines(prefs, seed);
-		try
-		{
-			IEnumerable<string> all = commands.SelectMany(c => c as string[] ?? new[] { (string)c });
-			return GameRun.Play(prefs, (fromMain ? ToMain.Concat(all) : all).ToArray());
-		}
-		finally
-		{
-			File.Delete(prefs);
-		}
+		IEnumerable<string> all = commands.SelectMany(c => c as string[] ?? new[] { (string)c });
+		return GameRun.PlayFresh(seed, fromMain ? GameRun.ToMain.Concat(all) : all);
 	}
 
 	private static string Run(params object[] commands)

@@ -16,11 +16,7 @@ public class PenaltyTests
 	/// </summary>
 	private static string Play(params IEnumerable<string>[] parts)
 	{
-		string prefs = GameRun.NewPrefs();
-		string[] start = { "wait 3", "tap NationPick/Flags/Flag03", "tap NationPick/Flags/Flag03", "wait 5" };
-		string output = GameRun.Play(prefs, start.Concat(parts.SelectMany(p => p)).ToArray());
-		File.Delete(prefs);
-		return output;
+		return GameRun.PlayFresh(new string[0], GameRun.ToMain.Concat(parts.SelectMany(p => p)));
 	}
 
 	private static string[] Commands(params string[] commands)
