@@ -167,8 +167,6 @@ namespace UnityEngine
 
 		public void CrossFade(string name, float fadeLength) { Play(name); }
 
-		public bool IsPlaying(string name) { return playing == name; }
-
 		public IEnumerator GetEnumerator() { return states.ToList().GetEnumerator(); }
 	}
 

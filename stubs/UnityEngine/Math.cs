@@ -42,8 +42,6 @@ namespace UnityEngine
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
-		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
@@ -62,7 +60,6 @@ namespace UnityEngine
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 
 		public override bool Equals(object o) { return o is Vector3 && this == (Vector3)o; }
@@ -158,8 +155,6 @@ namespace UnityEngine
 		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
-		public static Color black { get { return new Color(0, 0, 0, 1); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 
 		public static Color Lerp(Color a, Color b, float t)
 		{
@@ -178,11 +173,7 @@ namespace UnityEngine
 
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int i) { return Math.Abs(i); }
-		public static float Min(float a, float b) { return Math.Min(a, b); }
-		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-		public static float Sin(float f) { return (float)Math.Sin(f); }
-		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Tan(float f) { return (float)Math.Tan(f); }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
