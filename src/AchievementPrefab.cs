@@ -9,6 +9,7 @@ public class AchievementPrefab : MonoBehaviour
 	public MeshRenderer background;
 	public bool isUnlocked;
 	public GameObject closeButton;
+	private bool isShowing;
 	
 	public void StartInScene()
 	{
@@ -36,7 +37,7 @@ public class AchievementPrefab : MonoBehaviour
 	
 	IEnumerator ShowNotification()
 	{
-		AchievementsController.isUnlocking = true;
+		AchievementsController.isUnlocking = isShowing = true;
 		if(Application.loadedLevelName == "Menu")
 		{
 			transform.position = new Vector3(-24, 55, 360);
@@ -60,7 +61,6 @@ public class AchievementPrefab : MonoBehaviour
 		yield return new WaitForSeconds(8);
 		iTween.ScaleTo(gameObject, iTween.Hash("scale", Vector3.zero, "time", 0.5f, "easetype", iTween.EaseType.linear));
 		yield return new WaitForSeconds(0.5f);
-		AchievementsController.isUnlocking = false;
 		Destroy(gameObject);
 	}
 	
@@ -74,7 +74,15 @@ public class AchievementPrefab : MonoBehaviour
 	
 	void CleanUp()
 	{
-		AchievementsController.isUnlocking = false;
 		Destroy(gameObject);
+	}
+	
+	//The flag ends with the notification that set it, also when a scene load destroys it
+	void OnDestroy()
+	{
+		if(isShowing)
+		{
+			AchievementsController.isUnlocking = false;
+		}
 	}
 }

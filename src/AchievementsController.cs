@@ -95,6 +95,7 @@ public class AchievementsController : MonoBehaviour
 		backButtons[0].SetActive(false);
 		backButtons[1].SetActive(true);
 		bars.gameObject.SetActive(true);
+		bars.localPosition = new Vector3(-0.1f, 0, 0);
 		foreach(GameObject go in icons) go.SetActive(false);
 		
 		foreach(Achievement ac in array)

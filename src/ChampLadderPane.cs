@@ -24,6 +24,15 @@ public class ChampLadderPane : MMPane
 		indicator.enabled = false;
 		indicator.gameObject.SetActive(false);
 		
+		objectList.Add(ladderBarDown);
+		objectList.Add(ladderBG);
+		objectList.Add(ladderFinals);
+		objectList.AddRange(ladders);
+		foreach(Renderer flag in flags)
+		{
+			objectList.Add(flag.gameObject);
+		}
+		
 		SerializeData();
 	}
 	

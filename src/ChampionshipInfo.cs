@@ -503,7 +503,7 @@ public class ChampionshipInfo {
                         
                     // The stored final only keeps its two slots and not who won. The winner is
                     // rebuilt from eliminated and the player's slot.
-                    if (eliminated && playerLadderPos == 0)
+                    if (eliminated == (playerLadderPos == 0))
                     {
                         champWinner = final[1];
 

@@ -199,11 +199,10 @@ public class MMControl : MonoBehaviour {
     }
 
     /// <summary>
-    /// A saved championship is resumed only if it can be loaded and one is in memory; otherwise a
-    /// new one starts.
+    /// A saved championship is resumed if it can be loaded; otherwise a new one starts.
     /// </summary>
     public void ChampAction() {
-        if (ChampionshipInfo.CanLoad() && Global.championship != null) {
+        if (ChampionshipInfo.CanLoad()) {
             Global.LoadChampionship();
 
             if (Global.championship.eliminated) {

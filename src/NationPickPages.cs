@@ -145,6 +145,7 @@ public class NationPickPages : MonoBehaviour {
     private void ConfirmNationPick() {
         // Confirming a new nation drops the running championship.
         Global.championship = null;
+        ChampionshipInfo.Clear();
         this.control.NationPicked(this.playerNationIndex);
         this.SetPlayerIndicator();
         this.agreePopup.SetActive(false);

@@ -309,4 +309,40 @@ public class MenuTests
 		Assert.Contains("MainPane/Achievements\nMainPane/Tutorial", o);
 		Assert.Contains("[Application] Quit", o);
 	}
+
+	[Fact]
+	public void ASavedChampionshipOutlivesARestartAndNotificationsLaddersAndGroupsShowAgain()
+	{
+		// A won match left while its notification shows, then a training's shows; after a restart the
+		// saved group resumes.
+		string prefs = GameRun.NewPrefs(), first, again;
+		try
+		{
+			first = GameRun.Play(prefs, GameRun.ToMain.Concat(new[] { "tap MainPane/Modes/Championship", "wait 5", "tap ChampGroup/Next", "wait 2" }).Concat(Match(true))
+				.Concat(new[] { "tap ChampGroup/Back", "wait 5", "tap MainPane/Modes/Training", "wait 2", "swipe 0 200 0.4", "hit Goal", "wait 3", "show Achievement(Clone)", "quit" }).ToArray());
+			again = GameRun.Play(prefs, "wait 5", "tap MainPane/Modes/Championship", "wait 3", "tap ChampLoad/Prompt/Load", "wait 5", "show ChampGroup/Row0/Wins", "tap ChampGroup/Next", "wait 2");
+		}
+		finally
+		{
+			File.Delete(prefs);
+		}
+		Assert.Contains("scale=(2.00, 0.50", Shown(first, "Achievement(Clone)")[0]);
+		Assert.Contains("text=\"1\"", Shown(again, "ChampGroup/Row0/Wins")[0]);
+		Assert.Contains("[GCP] Init: Championship, Spain against Ecuador", again);
+
+		// A saved quarter-final: the ladder shown twice, and the achievement groups; a final won from slot 1.
+		string[] saved = { "int\tRunCounter\t1", "int\tLastPlayedNation\t3", "int\tIsChampSaved\t1", "int\tPlayerNation\t3" };
+		string o = Run(saved.Concat(new[] { "int\tCurrentPhase\t1", "int\tPlayerLadderPos\t5", "int\tCurrentRound\t1", "string\tCurrentNations\t3a8a31a50a41a0a25a33a8a3a44a14" }).ToArray(), false,
+			"wait 5", "tap MainPane/Achievements", "wait 1", "tap Windows/Achievements/Penalty", "wait 1", "show Windows/Achievements/List/Bars",
+			"drag Windows/Achievements/List/Bars 0 2000 0.5", "tap Windows/Achievements/Back", "wait 0.5", "tap Windows/Achievements/Other", "wait 1",
+			"show Windows/Achievements/List/Bars", "tap Windows/Achievements/Close",
+			"tap MainPane/Modes/Championship", "wait 3", "tap ChampLoad/Prompt/Load", "wait 5", "show ChampLadder/Flags/Flag05", "tap ChampLadder/Back", "wait 5",
+			"tap MainPane/Modes/Championship", "wait 3", "tap ChampLoad/Prompt/Load", "wait 5", "show ChampLadder/Flags/Flag05");
+		string[] bars = Shown(o, "Windows/Achievements/List/Bars");
+		Assert.Equal(XY(bars[0]), XY(bars[1]));
+		Assert.All(Shown(o, "ChampLadder/Flags/Flag05"), f => Assert.Contains("scale=(8.00, 8.00, 1.00) renderer=on material=Flag05 (Instance) alpha=1.00 texture=spain", f));
+		string won = Run(saved.Concat(new[] { "int\tCurrentPhase\t4", "int\tPlayerLadderPos\t1", "string\tCurrentNations\t8a31a50a41a0a25a33a3a8a41a25a3a8a3" }).ToArray(), false,
+			"wait 5", "tap MainPane/Modes/Championship", "wait 3");
+		Assert.Contains("Switch request to: ChampWon", won);
+	}
 }
