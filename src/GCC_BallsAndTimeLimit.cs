@@ -13,9 +13,8 @@ public class GCC_BallsAndTimeLimit : GameControllerChallenge
 		ui.ShowPopup();
 	}
 	
-	public override void FinishMatch()
+	protected override void JudgeMatch()
 	{
-		base.FinishMatch();
 		
 		if( shields == 0 )
 		{

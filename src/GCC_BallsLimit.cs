@@ -11,9 +11,8 @@ public class GCC_BallsLimit : GameControllerChallenge
 		ui.ShowPopup();
 	}
 	
-	public override void FinishMatch()
+	protected override void JudgeMatch()
 	{
-		base.FinishMatch();
 		
 		if( shields == 0 )
 		{

@@ -34,9 +34,8 @@ public class GCC_EndlessMelody : GameControllerChallenge
 		Invoke( "GlowRandom", 1.0f );
 	}
 
-	public override void FinishMatch()
+	protected override void JudgeMatch()
 	{
-		base.FinishMatch();
 		CancelInvoke( "GlowRandom" );
 		ui.resultsPane.goalsPlayer.text = score.ToString();
 		ui.HideNextButton();

@@ -32,10 +32,9 @@ public class GCC_KeepUp : GameControllerChallenge
 		Invoke( "GlowNextChord", 1.0f );
 	}
 	
-	public override void FinishMatch()
+	protected override void JudgeMatch()
 	{
 		
-		base.FinishMatch();
 		// Share of the melody completed, e.g. 7 of 10 sounds gives 0.7: below that is a loss,
 		// below 0.85 trophy 0, below 1 trophy 1, and all of it trophy 2.
 		float finished = 1f * soundNumber/levelController.SoundsOrder.Length;
@@ -111,13 +110,12 @@ public class GCC_KeepUp : GameControllerChallenge
 
 	public override bool SoundPlayed( Chords chord )
 	{
-		// While the demo melody plays, auto-launched balls hitting chords count neither way.
-		if(melodyPlaying)
+		// While the demo melody plays, auto-launched balls hitting chords count neither way, nor do
+		// hits once the end is decided: the last chord hit, or a finish pending or done.
+		if(melodyPlaying || soundNumber == levelController.SoundsOrder.Length || turnEnded || IsInvoking("FinishMatch"))
 		{
 			return true;
 		}
-		// SoundsOrder is indexed before the bounds check, so soundNumber must still be below its
-		// length here.
 		if(chord.sound == levelController.SoundsOrder[soundNumber])
 		{
 			if(soundNumber < levelController.SoundsOrder.Length)

@@ -61,8 +61,7 @@ public class GCC_SimonSays : GameControllerChallenge {
 		StartCoroutine("SimonSays");
 	}
 	
-	public override void FinishMatch() {
-		base.FinishMatch();
+	protected override void JudgeMatch() {
 		StopCoroutine("SimonSays");
 		
 		// Undo the extra step: after a wrong chord progress is the round that failed, and after a
@@ -131,11 +130,11 @@ public class GCC_SimonSays : GameControllerChallenge {
 	/// </summary>
 	public override bool SoundPlayed(Chords chord) {
 		
-		if(startMelodyPlaying)
+		// Once the end is decided (a finish pending or done) hits count no more, so soundsList.Count,
+		// the position reached in the current round, stays below progress and in SoundsOrder.
+		if(startMelodyPlaying || turnEnded || IsInvoking("FinishMatch"))
 			return true;
 		
-		// soundsList.Count is the position the player has reached in the current round, always
-		// below progress, so indexing SoundsOrder stays in range.
 		if(chord.sound == levelController.SoundsOrder[soundsList.Count]) {
 			soundsList.Add(chord.sound);
 			if(soundsList.Count == progress) {

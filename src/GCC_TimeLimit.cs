@@ -19,8 +19,7 @@ public class GCC_TimeLimit : GameControllerChallenge {
 		ui.ShowPopup();
 	}
 	
-	public override void FinishMatch() {
-		base.FinishMatch();
+	protected override void JudgeMatch() {
 
 		// Reaching currentCopper is the win condition; the branches below choose the trophy, and a
 		// saved trophy is never lowered.

@@ -110,7 +110,7 @@ public class GameControllerChallenge : GameControllerBase {
 	public virtual void FinishMatch()
 	{
 		// Guards against a second finish, from repeated Invoke calls or after a restart from the
-		// UI, showing results or ads twice.
+		// UI, showing results or ads or judging and saving the match twice.
 		if (turnEnded || restartFromUI)
 		{
 			return;
@@ -126,8 +126,11 @@ public class GameControllerChallenge : GameControllerBase {
 		AppRate.Load();
 		
 		AdsHandler.DisplayWithRotation(KeyStore.placementNameFullscreenPreScore);
-		
+		JudgeMatch();
 	}
+	
+	// Method that should be implemented in the subclass: result, trophy and unlocks, once per turn
+	protected virtual void JudgeMatch() {}
 
 	public void Reset()
 	{

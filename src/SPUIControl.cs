@@ -29,6 +29,7 @@ public class SPUIControl : MonoBehaviour
     public GameObject backToMenu;
     public SPChallengePopup popup;
     public bool opponentLeftMatch;
+    private bool readyAtPause;
     
     public void Init(MatchInfo matchInfo)
     {
@@ -106,6 +107,10 @@ public class SPUIControl : MonoBehaviour
 
     public void ShowMenuAction()
     {
+        // Resume gives back whether kicking was on (or a ball reset while paused turned it on);
+        // the back button pressed again while paused keeps what the first pause found.
+        if (!menu.activeSelf)
+            readyAtPause = control.isReadyForSwipe;
         menu.SetActive(true);
         // Pausing stops the clock as well, because Invoke runs on scaled time.
         Time.timeScale = 0;
@@ -116,7 +121,7 @@ public class SPUIControl : MonoBehaviour
     {
         menu.SetActive(false);
         Time.timeScale = 1;
-        control.isReadyForSwipe = true;
+        control.isReadyForSwipe |= readyAtPause;
     }
 
     void RestartMatchAction()

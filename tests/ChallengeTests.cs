@@ -131,13 +131,13 @@ public class ChallengeTests
 	/// Seed 1 draws the order C C D E D for the first challenge (pads C D E). Each round the game
 	/// kicks the first chords of the order (1.5 s, then one every 2/3 s), then the player repeats.
 	/// </summary>
-	private static string SimonSays(string lastChord)
+	private static string SimonSays(params string[] last)
 	{
 		return Match("SimonSays", 0, null, Run(
 			"tap " + UI + "Popup", "wait 1.6", "show Level/Chords/C", "show Ball", "hit Level/Chords/C", "wait 0.7",
 			Pads("C"), "wait 2.85", Pads("C", "C"), "wait 3.5", Pads("C", "C", "D"), "wait 4.2", Pads("C", "C", "D", "E"),
-			"show " + UI + "BallsLeft", "wait 4.85", Pads("C", "C", "D", "E", lastChord), "wait 1",
-			"show " + Results + "Score", "show " + Results + "Trophy", "show Level/Chords/" + lastChord + "/Incorrect", "prefs"));
+			"show " + UI + "BallsLeft", "wait 4.85", Pads(new[] { "C", "C", "D", "E" }.Concat(last).ToArray()), "wait 1",
+			"show " + Results + "Score", "show " + Results + "Trophy", "show Level/Chords/" + last[0] + "/Incorrect", "prefs"));
 	}
 
 	[Fact]
@@ -256,5 +256,44 @@ public class ChallengeTests
 			"tap " + UI + "Popup", "wait 1", Shot("Can"), "show " + UI + "ScoreLabel/Score", Shot("Can"), "show " + UI + "ScoreLabel/Score",
 			"wait 2", "swipe 0 200 0.4", "hit Gate", "hit Level/Can", "show " + UI + "ScoreLabel/Score"));
 		Shows(output, UI + "ScoreLabel/Score", "\"1500\"", UI + "ScoreLabel/Score", "\"1500\"", UI + "ScoreLabel/Score", "\"4500\"");
+	}
+
+	[Fact]
+	public void AFinishedShieldMatchStaysFinishedAndResumeKeepsTheLastBallTheLast()
+	{
+		// Balls and time challenge 2: three shields, eight balls, a minute. The last shield is hit
+		// after the clock ended the match; then the last ball flies while the game is paused.
+		string output = Match("BallsAndTime", 1, "0;0;1;0;0;0", Run(
+			"tap " + UI + "Popup", "wait 1", Shot("Shield[0]"), Shot("Shield[1]"), "wait 57", "swipe 0 200 0.4", "wait 3",
+			"hit Level/Shield[2]", "hit Goal", "wait 1.5", "show " + Results + "Result", "show " + Results + "Trophy", "prefs",
+			"tap " + Results + "PlayAgain", "wait 1", "tap " + UI + "Popup", "wait 1",
+			Enumerable.Repeat(new[] { "swipe 0 200 0.4", "hit Miss", "wait 1.1" }, 7).SelectMany(c => c),
+			"swipe 0 200 0.4", "key escape", "tap " + UI + "Menu/Resume", "swipe 0 200 0.4", "hit Miss", "wait 2.2",
+			"show " + UI + "BallsLeft", "show " + Results + "Result"));
+		Shows(output, Results + "Result", "ResultLose", Results + "Trophy", "not found", UI + "BallsLeft", "Balls left: 0", Results + "Result", "ResultLose");
+		Assert.Contains("ChallengeAchievements = 0:1:0:", output);
+		Assert.Contains("numberLaunch = 1\nunlockedChallenge = 0;0;1;0;0;0\n", output);
+	}
+
+	[Fact]
+	public void ChordHitsCountNoMoreOnceTheEndIsDecided()
+	{
+		// Simon says: a wrong fifth chord ends the match with 4 however the next second goes.
+		foreach (string next in new[] { "D", "C" })
+		{
+			string simon = SimonSays("C", next);
+			Shows(simon, Results + "Score", "\"4\"", Results + "Trophy", "TrophyCopper", "Level/Chords/C/Incorrect", "played=1");
+			Assert.Contains("trophy30 = 0\n", simon);
+		}
+
+		// Keep up challenge 3 (C D E C C D E C): a wrong sixth chord, then the right one, is 5 of 8
+		// and a loss; then the whole melody and a kick more.
+		string output = Match("KeepUp", 2, "0;0;0;0;2;0", Run(
+			"tap " + UI + "Popup", "wait 1.5", Pads("C", "D", "E", "C", "C", "E", "D"), "wait 1.5", "show " + Results + "Score", "show " + Results + "Result",
+			"tap " + Results + "PlayAgain", "wait 1", "tap " + UI + "Popup", "wait 1.5", Pads("C", "D", "E", "C", "C", "D", "E", "C", "C"), "wait 1.5",
+			"show " + Results + "Score", "prefs"));
+		Shows(output, Results + "Score", "\"5\"", Results + "Result", "ResultLose", Results + "Score", "\"8\"");
+		Assert.DoesNotContain("[Error]", output);
+		Assert.Contains("trophy42 = 2\nunlockedChallenge = 0;0;0;0;3;0;", output);
 	}
 }
