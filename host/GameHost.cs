@@ -46,10 +46,10 @@ public static class GameHost
 			Frames(Mathf.RoundToInt(Number(args[1]) * 60));
 			break;
 		case "tap":
-			Drag(Touchable(args[1]), 0, 0, 0);
+			Drag(Resolve(args[1]), 0, 0, 0);
 			break;
 		case "drag":
-			Drag(Touchable(args[1]), Number(args[2]), Number(args[3]), args.Length > 4 ? Number(args[4]) : 0.3f);
+			Drag(Resolve(args[1]), Number(args[2]), Number(args[3]), args.Length > 4 ? Number(args[4]) : 0.3f);
 			break;
 		case "swipe":
 			SwipeController area = Engine.SceneObjects().Select(o => o.GetComponent<SwipeController>()).FirstOrDefault(s => s != null && s.gameObject.activeInHierarchy);
@@ -71,7 +71,7 @@ public static class GameHost
 			output.WriteLine(go == null ? "not found" : Describe(go));
 			break;
 		case "list":
-			foreach (GameObject o in Engine.SceneObjects().Where(TakesTouches)) output.WriteLine(PathOf(o));
+			foreach (GameObject o in Engine.SceneObjects().Where(o => o.collider != null && OnScreen(ScreenPoint(o)) && Reach(ScreenPoint(o)) == o)) output.WriteLine(PathOf(o));
 			break;
 		case "prefs":
 			foreach (KeyValuePair<string, object> kv in PlayerPrefs.Entries) output.WriteLine(kv.Key + " = " + PlayerPrefs.Format(kv.Value));
@@ -91,52 +91,75 @@ public static class GameHost
 	}
 
 	/// <summary>
-	/// The finger goes down on the object, moves by dx,dy pixels over the seconds given (one
-	/// OnTouchDrag a frame) and comes up, as the touch dispatcher sends them.
+	/// The finger goes down at the object's point on the screen, moves by dx,dy pixels over the
+	/// seconds given (a Moved touch each frame) and comes up: the scene's touch controller decides
+	/// what it touches. Says what took the touch when it is not the object named.
 	/// </summary>
 	private static void Drag(GameObject go, float dx, float dy, float seconds)
 	{
 		if (go == null)
 		{
-			output.WriteLine("nothing to touch there");
+			output.WriteLine("not found");
 			return;
 		}
-		Camera cam = Camera.main;
-		Vector3 start = cam != null ? cam.WorldToScreenPoint(go.transform.position) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
-		Input.mousePosition = new Vector3(start.x, start.y, 0);
-		go.SendMessage("OnTouchDown", null, SendMessageOptions.DontRequireReceiver);
-		Frames(1);
+		Vector2 start = ScreenPoint(go);
+		if (!OnScreen(start))
+		{
+			output.WriteLine("off the screen");
+			return;
+		}
+		GameObject reached = Reach(start);
+		if (reached != go) output.WriteLine("touched " + (reached == null ? "nothing" : PathOf(reached)));
+		Finger(TouchPhase.Began, start);
 		int steps = Math.Max(1, Mathf.RoundToInt(seconds * 60));
-		for (int i = 1; i <= steps && (dx != 0 || dy != 0); i++)
-		{
-			Input.mousePosition = new Vector3(start.x + dx * i / steps, start.y + dy * i / steps, 0);
-			go.SendMessage("OnTouchDrag", null, SendMessageOptions.DontRequireReceiver);
-			Frames(1);
-		}
-		go.SendMessage("OnTouchUp", null, SendMessageOptions.DontRequireReceiver);
+		for (int i = 1; i <= steps && (dx != 0 || dy != 0); i++) Finger(TouchPhase.Moved, new Vector2(start.x + dx * i / steps, start.y + dy * i / steps));
+		Finger(TouchPhase.Ended, new Vector2(start.x + dx, start.y + dy));
+		Input.touches.Clear();
+	}
+
+	private static void Finger(TouchPhase phase, Vector2 at)
+	{
+		Input.touches.Clear();
+		Input.touches.Add(new Touch { phase = phase, position = at });
+		Input.mousePosition = at;
 		Frames(1);
 	}
 
-	private static GameObject Touchable(string path)
+	private static STouchSCamController Controller()
 	{
-		GameObject go = Resolve(path);
-		return go != null && TakesTouches(go) ? go : null;
+		return Engine.SceneObjects().Select(o => o.GetComponent<STouchSCamController>()).FirstOrDefault(c => c != null && c.enabled && c.gameObject.activeInHierarchy);
 	}
 
-	private static bool TakesTouches(GameObject go)
+	private static Camera TouchCamera()
 	{
-		Collider c = go.collider;
-		return go.activeInHierarchy && c != null && c.enabled && c.bounds.size.x > 1e-4f && c.bounds.size.y > 1e-4f && go.GetComponents<MonoBehaviour>().Any(b =>
-			new[] { "OnTouchDown", "OnTouchUp", "OnTouchDrag" }.Any(m => HasMethod(b.GetType(), m)));
+		STouchSCamController controller = Controller();
+		return controller != null && controller.cam != null ? controller.cam : Camera.main;
 	}
 
-	private static bool HasMethod(Type type, string name)
+	/// <summary>
+	/// Where the touch controller's camera sees the object (its collider's centre).
+	/// </summary>
+	private static Vector2 ScreenPoint(GameObject go)
 	{
-		for (Type t = type; t != null; t = t.BaseType)
-		{
-			if (t.GetMethod(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) != null) return true;
-		}
-		return false;
+		Camera cam = TouchCamera();
+		Vector3 at = go.collider != null ? go.collider.bounds.center : go.transform.position;
+		return cam != null ? (Vector2)cam.WorldToScreenPoint(at) : new Vector2(Screen.width / 2f, Screen.height / 2f);
+	}
+
+	private static bool OnScreen(Vector2 p)
+	{
+		return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
+	}
+
+	/// <summary>
+	/// What the touch controller's raycast finds at that point now.
+	/// </summary>
+	private static GameObject Reach(Vector2 p)
+	{
+		STouchSCamController controller = Controller();
+		Camera cam = TouchCamera();
+		RaycastHit hit;
+		return controller != null && cam != null && Physics.Raycast(cam.ScreenPointToRay(p), out hit, controller.distance, controller.layerMask) ? hit.transform.gameObject : null;
 	}
 
 	/// <summary>

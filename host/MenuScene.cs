@@ -5,7 +5,9 @@ using UnityEngine;
 /// <summary>
 /// The scene "Menu": camera, the eight menu panes, the windows over them, the store, music and
 /// banner, and MMControl last, whose Awake opens the first pane. World units: the camera sees
-/// x within ±71 and y from 0 to 80. Panes and windows start inactive; showing one activates it.
+/// x within ±71 and y from 0 to 80, looking along z: nearest the fader (z 1), then the unlock
+/// notification (z 360, where AchievementPrefab puts it), the windows (z 370), the panes (z 380)
+/// and the backdrop. Panes and windows start inactive; showing one activates it.
 /// </summary>
 public static class MenuScene
 {
@@ -22,10 +24,13 @@ public static class MenuScene
 		cam.orthographicSize = 40;
 		STouchSCamController touches = camObject.AddComponent<STouchSCamController>();
 		touches.cam = cam;
-		touches.layerMask = -1;
+		// The unlock notification moves to the Default layer in this scene, so that is the layer
+		// touched; the panes lie beyond the controller's default reach of 100.
+		touches.layerMask = 1 << LayerMask.NameToLayer("Default");
+		touches.distance = 1000;
 
 		// The animated backdrop: four frames side by side in one texture.
-		GameObject background = Sprite("Background", null, 0, 40, 50, 142, 80);
+		GameObject background = Sprite("Background", null, 0, 40, 400, 142, 80);
 		background.renderer.sharedMaterial.mainTextureScale = new Vector2(0.25f, 1);
 		AnimatedTextureExtendedUV frames = background.AddComponent<AnimatedTextureExtendedUV>();
 		frames.rowCount = 1;
@@ -36,7 +41,7 @@ public static class MenuScene
 		bgm.volume = 1;
 		audio.AddComponent<MMAudio>().bgm = bgm;
 
-		GameObject banner = Sprite("Banner", null, 0, 4, 15, 48, 7);
+		GameObject banner = Sprite("Banner", null, 0, 4, 390, 48, 7);
 		RotatingBannerAd ad = banner.AddComponent<RotatingBannerAd>();
 		ad.bannerMaterial = banner.renderer.sharedMaterial;
 		ad.adTextures = new[] { new Texture2D(1, 1) { name = "BannerAd1" }, new Texture2D(1, 1) { name = "BannerAd2" }, new Texture2D(1, 1) { name = "BannerAd3" } };
@@ -347,7 +352,7 @@ public static class MenuScene
 	/// </summary>
 	private static void Windows()
 	{
-		GameObject group = SceneKit.Obj("Windows", null, 0, 0, 10);
+		GameObject group = SceneKit.Obj("Windows", null, 0, 0, 370);
 
 		manager.quitPrompt = Prompt("QuitPrompt", group, "Quit the game?");
 		ControlButton("Yes", manager.quitPrompt, -12, -6, 14, 7, "QuitGame");
@@ -434,7 +439,7 @@ public static class MenuScene
 
 	private static GameObject Pane(string name)
 	{
-		GameObject go = SceneKit.Obj(name, null, 0, 0, 20);
+		GameObject go = SceneKit.Obj(name, null, 0, 0, 380);
 		go.SetActive(false);
 		return go;
 	}

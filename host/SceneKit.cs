@@ -49,9 +49,13 @@ public static class SceneKit
 		return Obj(name, parent).AddComponent<AudioSource>();
 	}
 
-	public static T Add<T>(GameObject go) where T : Component
+	/// <summary>
+	/// Puts the object and everything under it on the layer.
+	/// </summary>
+	public static void Layer(GameObject go, int layer)
 	{
-		return go.AddComponent<T>();
+		go.layer = layer;
+		foreach (Transform child in go.transform) Layer(child.gameObject, layer);
 	}
 
 	/// <summary>

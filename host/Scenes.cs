@@ -29,6 +29,7 @@ public static class Scenes
 		script.icon = SceneKit.Sprite("Icon", root, -0.4f).GetComponent<MeshRenderer>();
 		script.background = SceneKit.Sprite("Background", root, 0, 0, 0.01f).GetComponent<MeshRenderer>();
 		script.closeButton = SceneKit.Button("Close", root, 0.45f, 0.3f, script, "Close");
+		script.closeButton.transform.localScale = new Vector3(0.1f, 0.4f, 1);
 		return root;
 	}
 }

@@ -3,7 +3,10 @@ using UnityEngine;
 /// <summary>
 /// The stadium scenes (Stadium01..04): the goal and its triggers, cameras, sounds, the game
 /// controller and level objects, and the Initializator with every prefab it instantiates. The goal
-/// mouth is at the origin, the penalty spot 11 units in front of it.
+/// mouth is at the origin, the penalty spot 11 units in front of it. The HUD and the unlock
+/// notification are on the UI layer, seen by the UI camera at the origin (2 units high, as the
+/// scripts' HUD sizes imply), whose touch controller touches that layer only: the notification
+/// (z 4) before the HUD's buttons (z 5), the start popup (z 5.5) and the swipe area (z 6).
 /// </summary>
 public static class StadiumScene
 {
@@ -23,8 +26,11 @@ public static class StadiumScene
 		cams.coinFlipCam = Cam("CoinFlipCam", cameras, 0, 2, -12, false);
 		cams.matchResultsCam = Cam("ResultsCam", cameras, 0, 1, -25, false);
 		cams.challengeCam = Cam("ChallengeCam", cameras, 0, 1.5f, -14, false);
-		STouchSCamController touches = cams.stadiumCam.gameObject.AddComponent<STouchSCamController>();
-		touches.layerMask = ~0;
+		Camera ui = SceneKit.Obj("UICamera", cameras).AddComponent<Camera>();
+		ui.orthographicSize = 1;
+		STouchSCamController touches = ui.gameObject.AddComponent<STouchSCamController>();
+		touches.cam = ui;
+		touches.layerMask = 1 << LayerMask.NameToLayer("UI");
 
 		GameObject audio = SceneKit.Obj("Audio", null);
 		AudioControl audioControl = audio.AddComponent<AudioControl>();
@@ -164,17 +170,18 @@ public static class StadiumScene
 	private static GameObject ChallengeUI()
 	{
 		GameObject root = SceneKit.Prefab("ChallengeUI");
+		root.transform.position = new Vector3(0, 0, 5);
 		SPUIControl ui = root.AddComponent<SPUIControl>();
 		ui.trophyMats = new[] { new Material("TrophyCopper"), new Material("TrophySilver"), new Material("TrophyGold") };
 		ui.menu = SceneKit.Obj("Menu", root);
-		UIButton("Resume", ui.menu, ui, "HideMenuAction");
-		UIButton("Quit", ui.menu, ui, "QuitToMainAction");
+		UIButton("Resume", ui.menu, 0, 0.15f, ui, "HideMenuAction");
+		UIButton("Quit", ui.menu, 0, -0.15f, ui, "QuitToMainAction");
 		ui.menu.SetActive(false);
 		ui.menuBar = SceneKit.Obj("MenuBar", root);
-		UIButton("Pause", ui.menuBar, ui, "ShowMenuAction");
-		ui.restartButton = UIButton("Restart", ui.menuBar, ui, "RestartMatchAction");
-		ui.backToMenu = UIButton("BackToMenu", ui.menuBar, ui, "QuitToMainAction");
-		GameObject swipe = SceneKit.Quad("SwipeArea", root, 0, 0, 1, 20, 10);
+		UIButton("Pause", ui.menuBar, -1.55f, 0.88f, ui, "ShowMenuAction");
+		ui.restartButton = UIButton("Restart", ui.menuBar, -1.1f, 0.88f, ui, "RestartMatchAction");
+		ui.backToMenu = UIButton("BackToMenu", ui.menuBar, -0.65f, 0.88f, ui, "QuitToMainAction");
+		GameObject swipe = SceneKit.Quad("SwipeArea", root, 0, 0, 1, 3.6f, 2);
 		ui.swipeCanvas = swipe;
 		ui.swipeControl = swipe.AddComponent<SwipeController>();
 		ui.MPMatchStatus = SceneKit.Obj("MPMatchStatus", root);
@@ -195,11 +202,11 @@ public static class StadiumScene
 		// The trophy belongs to the result pane, so a restart (which hides the pane) hides it too.
 		ui.trophy = SceneKit.Sprite("Trophy", results, 0, 2);
 		pane.goalsPlayer = SceneKit.Text("Score", results);
-		pane.nextChallenge = UIButton("Next", results, ui, "NextMatchAction");
+		pane.nextChallenge = UIButton("Next", results, 0.6f, -0.6f, ui, "NextMatchAction");
 		SceneKit.Sprite("Label", pane.nextChallenge);
-		pane.MPPlayAgain = UIButton("MPPlayAgain", results, ui, "RestartMatchAction");
-		pane.playAgain = UIButton("PlayAgain", results, ui, "RestartMatchAction");
-		UIButton("Menu", results, ui, "QuitToMainAction");
+		pane.MPPlayAgain = UIButton("MPPlayAgain", results, 0, -0.6f, ui, "RestartMatchAction");
+		pane.playAgain = UIButton("PlayAgain", results, 0, -0.6f, ui, "RestartMatchAction");
+		UIButton("Menu", results, -0.6f, -0.6f, ui, "QuitToMainAction");
 		pane.result = SceneKit.Sprite("Result", results).renderer;
 		pane.resultWinMat = new Material("ResultWin");
 		pane.resultLoseMat = new Material("ResultLose");
@@ -220,6 +227,7 @@ public static class StadiumScene
 		ui.popup.bias = new[] { SceneKit.Text("CopperRange", popup), SceneKit.Text("SilverRange", popup), SceneKit.Text("GoldRange", popup) };
 		popup.transform.localScale = new Vector3(0, 0, 1);
 		popup.SetActive(false);
+		SceneKit.Layer(root, LayerMask.NameToLayer("UI"));
 		return root;
 	}
 
@@ -229,39 +237,41 @@ public static class StadiumScene
 	private static GameObject PenaltyUI()
 	{
 		GameObject root = SceneKit.Prefab("PenaltyUI");
+		root.transform.position = new Vector3(0, 0, 5);
 		UIControl ui = root.AddComponent<UIControl>();
 		ui.hud = SceneKit.Obj("Hud", root);
 		ui.playerScore = SceneKit.Text("PlayerScore", ui.hud);
 		ui.opponentScore = SceneKit.Text("OpponentScore", ui.hud);
 		ui.roundText = SceneKit.Text("Round", ui.hud);
 		ui.turnText = SceneKit.Text("Turn", ui.hud);
-		PenaltyButton("Pause", ui.hud, ui, "ShowMenuAction");
-		GameObject swipe = SceneKit.Quad("SwipeArea", root, 0, 0, 1, 20, 10);
+		PenaltyButton("Pause", ui.hud, -1.55f, 0.88f, ui, "ShowMenuAction");
+		GameObject swipe = SceneKit.Quad("SwipeArea", root, 0, 0, 1, 3.6f, 2);
 		ui.swipeControl = swipe.AddComponent<SwipeController>();
 		ui.shotResultPopup = Banner(root);
 		ui.menu = SceneKit.Obj("Menu", root);
-		PenaltyButton("Resume", ui.menu, ui, "HideMenuAction");
-		PenaltyButton("Quit", ui.menu, ui, "QuitToMainAction");
+		PenaltyButton("Resume", ui.menu, 0, 0.15f, ui, "HideMenuAction");
+		PenaltyButton("Quit", ui.menu, 0, -0.15f, ui, "QuitToMainAction");
 		ui.resultsPane = SceneKit.Obj("Results", root);
 		ui.resultsPlayerScore = SceneKit.Text("PlayerScore", ui.resultsPane);
 		ui.resultsOpponentScore = SceneKit.Text("OpponentScore", ui.resultsPane);
 		ui.resultsText = SceneKit.Text("Result", ui.resultsPane);
-		PenaltyButton("Menu", ui.resultsPane, ui, "QuitToMainAction");
+		PenaltyButton("Menu", ui.resultsPane, 0, -0.6f, ui, "QuitToMainAction");
+		SceneKit.Layer(root, LayerMask.NameToLayer("UI"));
 		return root;
 	}
 
-	private static GameObject UIButton(string name, GameObject parent, SPUIControl ui, string method)
+	private static GameObject UIButton(string name, GameObject parent, float x, float y, SPUIControl ui, string method)
 	{
-		GameObject go = SceneKit.Quad(name, parent, 0, 0);
+		GameObject go = SceneKit.Quad(name, parent, x, y, 0, 0.4f, 0.2f);
 		SPMenuButton button = go.AddComponent<SPMenuButton>();
 		button.control = ui;
 		button.methodToCall = method;
 		return go;
 	}
 
-	private static GameObject PenaltyButton(string name, GameObject parent, UIControl ui, string method)
+	private static GameObject PenaltyButton(string name, GameObject parent, float x, float y, UIControl ui, string method)
 	{
-		GameObject go = SceneKit.Quad(name, parent, 0, 0);
+		GameObject go = SceneKit.Quad(name, parent, x, y, 0, 0.4f, 0.2f);
 		MenuButton button = go.AddComponent<MenuButton>();
 		button.control = ui;
 		button.methodToCall = method;

@@ -23,6 +23,13 @@ public class SwipeController : MonoBehaviour {
 		startTime = Time.time;
 	}
 
+	/// <summary>
+	/// The touch controller sends each move; a swipe is measured from where the finger went down
+	/// to where it comes up.
+	/// </summary>
+	void OnTouchDrag () {
+	}
+
 	void OnTouchUp () {
 		if (!swiping) {
 			return;

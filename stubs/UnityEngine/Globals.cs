@@ -191,7 +191,7 @@ namespace UnityEngine
 	{
 		/// <summary>
 		/// The nearest enabled collider of an active object on the masked layers whose box the ray
-		/// crosses.
+		/// crosses; a box scaled to nothing is never hit.
 		/// </summary>
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask)
 		{
@@ -199,11 +199,11 @@ namespace UnityEngine
 			foreach (GameObject go in Engine.SceneObjects())
 			{
 				Collider c = go.collider;
-				if (c == null || !c.enabled || !go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) continue;
+				if (c == null || !c.enabled || !go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0 || c.bounds.size.x * c.bounds.size.y * c.bounds.size.z == 0) continue;
 				float d;
 				if (Cross(ray, c.bounds, out d) && d <= distance && d < hit.distance)
 				{
-					hit = new RaycastHit { collider = c, distance = d, point = ray.origin + ray.direction * d };
+					hit = new RaycastHit { collider = c, distance = d };
 				}
 			}
 			return hit.collider != null;
