@@ -83,38 +83,41 @@ public class LevelController : MonoBehaviour {
 	}
 	
 	private void ShieldLevels() {
-		ObstacleType B = ObstacleType.BigShield, M = ObstacleType.MediumShield, S = ObstacleType.SmallShield,
-			T = ObstacleType.TinyShield, X = ObstacleType.Box, C = ObstacleType.Can;
-		
-		AddShieldLevel(new ObstacleType[] { B, B },
+		AddShieldLevel(new ObstacleType[] { ObstacleType.BigShield, ObstacleType.BigShield },
 			new Vector3[] { new Vector3(-1.5f, 1.2f, 0), new Vector3(1.5f, 1.2f, 0) },
 			new Movement[] { null, null }, false, false);
-		AddShieldLevel(new ObstacleType[] { B, M, B },
+		AddShieldLevel(new ObstacleType[] { ObstacleType.BigShield, ObstacleType.MediumShield, ObstacleType.BigShield },
 			new Vector3[] { new Vector3(-2f, 0.8f, 0), new Vector3(0, 1.6f, 0), new Vector3(2f, 0.8f, 0) },
 			new Movement[] { null, null, null }, false, false);
-		AddShieldLevel(new ObstacleType[] { M, M, M, X },
+		AddShieldLevel(new ObstacleType[] { ObstacleType.MediumShield, ObstacleType.MediumShield,
+				ObstacleType.MediumShield, ObstacleType.Box },
 			new Vector3[] { new Vector3(-2f, 1.2f, 0), new Vector3(0, 1.8f, 0), new Vector3(2f, 1.2f, 0), new Vector3(0, 0.6f, 0) },
 			new Movement[] { null, null, null, null }, false, false);
-		AddShieldLevel(new ObstacleType[] { B, M },
+		AddShieldLevel(new ObstacleType[] { ObstacleType.BigShield, ObstacleType.MediumShield },
 			new Vector3[] { new Vector3(-2f, 0.8f, 0), new Vector3(0, 1.9f, 0) },
 			new Movement[] { Across, null }, true, false);
-		AddShieldLevel(new ObstacleType[] { S, M, S, C },
+		AddShieldLevel(new ObstacleType[] { ObstacleType.SmallShield, ObstacleType.MediumShield,
+				ObstacleType.SmallShield, ObstacleType.Can },
 			new Vector3[] { new Vector3(-2.5f, 1.5f, 0), new Vector3(0, 1.2f, 0), new Vector3(2.5f, 1.5f, 0), new Vector3(0, 0.4f, 0) },
 			new Movement[] { null, null, null, null }, true, false);
-		AddShieldLevel(new ObstacleType[] { S, S, S, X },
+		AddShieldLevel(new ObstacleType[] { ObstacleType.SmallShield, ObstacleType.SmallShield,
+				ObstacleType.SmallShield, ObstacleType.Box },
 			new Vector3[] { new Vector3(-2f, 0.7f, 0), new Vector3(0, 1.7f, 0), new Vector3(2f, 0.7f, 0), new Vector3(-1f, 1.2f, 0) },
 			new Movement[] { null, null, null, null }, false, true);
-		AddShieldLevel(new ObstacleType[] { S, S, M },
+		AddShieldLevel(new ObstacleType[] { ObstacleType.SmallShield, ObstacleType.SmallShield, ObstacleType.MediumShield },
 			new Vector3[] { new Vector3(-2f, 1.9f, 0), new Vector3(2.6f, 0.6f, 0), new Vector3(0, 1.0f, 0) },
 			new Movement[] { Across, UpDown, null }, true, false);
-		AddShieldLevel(new ObstacleType[] { T, T, T, X, X, C },
+		AddShieldLevel(new ObstacleType[] { ObstacleType.TinyShield, ObstacleType.TinyShield, ObstacleType.TinyShield,
+				ObstacleType.Box, ObstacleType.Box, ObstacleType.Can },
 			new Vector3[] { new Vector3(-2.5f, 1.8f, 0), new Vector3(0, 2.0f, 0), new Vector3(2.5f, 1.8f, 0),
 				new Vector3(-1.2f, 0.6f, 0), new Vector3(1.2f, 0.6f, 0), new Vector3(0, 0.4f, 0) },
 			new Movement[] { null, null, null, null, null, null }, false, true);
-		AddShieldLevel(new ObstacleType[] { M, S, T, C },
+		AddShieldLevel(new ObstacleType[] { ObstacleType.MediumShield, ObstacleType.SmallShield,
+				ObstacleType.TinyShield, ObstacleType.Can },
 			new Vector3[] { new Vector3(-2.5f, 0.8f, 0), new Vector3(-1f, 2.0f, 0), new Vector3(2.5f, 1.5f, 0), new Vector3(1f, 0.4f, 0) },
 			new Movement[] { UpDown, Across, null, null }, true, true);
-		AddShieldLevel(new ObstacleType[] { T, T, S, X, X, C },
+		AddShieldLevel(new ObstacleType[] { ObstacleType.TinyShield, ObstacleType.TinyShield, ObstacleType.SmallShield,
+				ObstacleType.Box, ObstacleType.Box, ObstacleType.Can },
 			new Vector3[] { new Vector3(-2.2f, 1.9f, 0), new Vector3(2.9f, 0.5f, 0), new Vector3(0, 1.2f, 0),
 				new Vector3(-1f, 0.6f, 0), new Vector3(1f, 0.6f, 0), new Vector3(0, 0.4f, 0) },
 			new Movement[] { Across, UpDown, null, null, null, null }, true, true);

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class iTween : MonoBehaviour {
-	public enum EaseType { linear, easeInSine, easeOutSine, easeInOutSine, easeInCubic, easeOutCubic, easeInOutCubic, easeOutExpo, easeOutCirc, easeInBack, easeOutBack, easeInOutBack }
+	public enum EaseType { linear, easeInSine, easeInOutSine, easeInCubic, easeOutExpo, easeInBack, easeOutBack, easeInOutBack }
 	public enum LoopType { none, loop, pingPong }
 
 	// A newer tween of the same kind on an object stops the one running there.
@@ -113,8 +113,6 @@ public class iTween : MonoBehaviour {
 		object loop = tween.args["looptype"];
 		if(loop is LoopType){
 			tween.loopType = (LoopType)loop;
-		} else if(loop is string){
-			System.Enum.TryParse<LoopType>((string)loop, true, out tween.loopType);
 		}
 
 		// A From tween takes its values at the call, jumps to the given value and animates back.
@@ -296,7 +294,7 @@ public class iTween : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The value of key (a Vector3 or a Transform), else start, with "x", "y", "z" replacing single axes.
+	/// The value of key (a Vector3 or a Transform), else start, with "x" and "y" replacing single axes.
 	/// </summary>
 	private Vector3 Target(string key, Vector3 start){
 		object value = args[key];
@@ -311,9 +309,6 @@ public class iTween : MonoBehaviour {
 		}
 		if(args["y"] != null){
 			end.y = Number("y", 0);
-		}
-		if(args["z"] != null){
-			end.z = Number("z", 0);
 		}
 		return end;
 	}

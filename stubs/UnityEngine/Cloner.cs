@@ -7,8 +7,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public class SerializeField : Attribute { }
-
 	internal static class Cloner
 	{
 		internal static int copying;
@@ -70,8 +68,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Scripts copy their public and [SerializeField] fields; the engine's own components copy
-		/// all their state.
+		/// Scripts copy their public fields; the engine's own components copy all their state.
 		/// </summary>
 		private static void CopyFields(object source, object target, Dictionary<object, object> map)
 		{
@@ -80,7 +77,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					bool serialized = engineType || (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly;
+					bool serialized = engineType || f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly;
 					if (!serialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					object value;
 					if (CloneValue(f.GetValue(source), map, out value)) f.SetValue(target, value);

@@ -70,8 +70,6 @@ namespace UnityEngine
 			}
 			set { shared = (Material[])value.Clone(); ownsMaterials = false; }
 		}
-
-		public Material[] sharedMaterials { get { return shared; } }
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -124,15 +122,11 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float startSize = 1f;
-		public int emitted;
 
-		public void Emit(int count) { emitted += count; }
+		public void Emit(int count) { }
 	}
 
-	public class AnimationClip : Object
-	{
-		public float length = 1f;
-	}
+	public class AnimationClip : Object { }
 
 	[System.Serializable]
 	public class AnimationState
@@ -140,7 +134,6 @@ namespace UnityEngine
 		public string name;
 		public float speed = 1f;
 		public float time;
-		public float length;
 	}
 
 	/// <summary>
@@ -154,7 +147,7 @@ namespace UnityEngine
 
 		public AnimationState this[string name] { get { return states.FirstOrDefault(s => s.name == name); } }
 
-		public void AddClip(AnimationClip clip, string newName) { states.Add(new AnimationState { name = newName, length = clip.length }); }
+		public void AddClip(AnimationClip clip, string newName) { states.Add(new AnimationState { name = newName }); }
 
 		public bool Play(string name)
 		{
@@ -175,12 +168,6 @@ namespace UnityEngine
 		public readonly SortedDictionary<string, bool> bools = new SortedDictionary<string, bool>();
 
 		public void SetBool(string name, bool value) { bools[name] = value; }
-
-		public bool GetBool(string name)
-		{
-			bool value;
-			return bools.TryGetValue(name, out value) && value;
-		}
 	}
 
 	public class AudioSource : Behaviour
@@ -188,8 +175,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public bool mute;
 		public int playCount;
-
-		public bool isPlaying { get { return playCount > 0; } }
 
 		public void Play() { playCount++; }
 	}
@@ -225,7 +210,7 @@ namespace UnityEngine
 		public Collision(Collider collider) { this.collider = collider; }
 	}
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { VelocityChange }
 
 	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
 
@@ -238,31 +223,21 @@ namespace UnityEngine
 		public Vector3 angularVelocity;
 		public bool isKinematic;
 		public bool useGravity = true;
-		public float mass = 1f;
 		public RigidbodyInterpolation interpolation;
-		public bool sleeping;
 
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			if (isKinematic) return;
-			sleeping = false;
-			switch (mode)
-			{
-			case ForceMode.VelocityChange: velocity += force; break;
-			case ForceMode.Impulse: velocity += force / mass; break;
-			case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-			default: velocity += force * Time.fixedDeltaTime / mass; break;
-			}
+			if (!isKinematic) velocity += force;
 		}
 
 		public void AddForce(float x, float y, float z, ForceMode mode) { AddForce(new Vector3(x, y, z), mode); }
 
 		public void AddTorque(Vector3 torque)
 		{
-			if (!isKinematic) angularVelocity += torque * Time.fixedDeltaTime / mass;
+			if (!isKinematic) angularVelocity += torque * Time.fixedDeltaTime;
 		}
 
-		public void Sleep() { sleeping = true; }
-		public void WakeUp() { sleeping = false; }
+		public void Sleep() { }
+		public void WakeUp() { }
 	}
 }

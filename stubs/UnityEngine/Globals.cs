@@ -16,7 +16,7 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 	}
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
@@ -109,7 +109,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
 

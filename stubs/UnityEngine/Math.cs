@@ -15,22 +15,11 @@ namespace UnityEngine
 		public static Vector2 one { get { return new Vector2(1, 1); } }
 
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 
-		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
-		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
 		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
-		public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).magnitude < 1e-5f; }
-		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-
-		public override bool Equals(object o) { return o is Vector2 && this == (Vector2)o; }
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y); }
 	}
 
 	public struct Vector3
@@ -50,7 +39,6 @@ namespace UnityEngine
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
@@ -117,7 +105,6 @@ namespace UnityEngine
 				}
 				return new Vector3(Normalize(ex * Mathf.Rad2Deg), Normalize(ey * Mathf.Rad2Deg), Normalize(ez * Mathf.Rad2Deg));
 			}
-			set { this = Euler(value); }
 		}
 
 		private static float Normalize(float degrees)
@@ -143,8 +130,6 @@ namespace UnityEngine
 			Vector3 t = 2f * Vector3.Cross(u, v);
 			return v + q.w * t + Vector3.Cross(u, t);
 		}
-
-		public override string ToString() { return eulerAngles.ToString(); }
 	}
 
 	public struct Color
@@ -161,8 +146,6 @@ namespace UnityEngine
 			t = Mathf.Clamp01(t);
 			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
 		}
-
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
 
 	public static class Mathf

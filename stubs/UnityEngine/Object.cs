@@ -176,7 +176,6 @@ namespace UnityEngine
 		public Collider collider { get { return go.collider; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public Animation animation { get { return go.animation; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 
 		public override string name { get { return go.name; } set { go.name = value; } }
 
@@ -184,8 +183,6 @@ namespace UnityEngine
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName) { go.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component
@@ -193,15 +190,13 @@ namespace UnityEngine
 		public bool enabled = true;
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
