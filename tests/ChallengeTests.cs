@@ -104,7 +104,7 @@ public class ChallengeTests
 	{
 		string output = Match("OnlyTime", 0, null, Run(
 			"show " + UI + "Popup/CopperRange", "show " + UI + "Popup/SilverRange", "show " + UI + "Popup/GoldRange",
-			"tap " + UI + "Popup", "show " + UI + "Clock/Time", "wait 1", "show " + UI + "Clock/Time",
+			"tap " + UI + "Popup", "show " + UI + "Clock/Time", "wait 1.1", "show " + UI + "Clock/Time",
 			Shot("Shield[0]"), "show " + UI + "ScoreLabel/Score", "wait 3.1", Shot("Shield[0]"), "show " + UI + "ScoreLabel/Score", "wait 1.1",
 			Alternate(16, 1), "show " + UI + "ScoreLabel/Score", "wait 35", "show " + UI + "Clock/Time", "show " + Results + "Trophy", "prefs"));
 		Shows(output, UI + "Popup/CopperRange", "\"1470\"", UI + "Popup/SilverRange", "\"1680\"", UI + "Popup/GoldRange", "\"1890\"",
@@ -118,7 +118,7 @@ public class ChallengeTests
 	public void BallsAndTimeLimitWinsOnShieldsAndLosesWhenTheClockRunsOut()
 	{
 		string output = Match("BallsAndTime", 0, null, Run(
-			"show " + UI + "Popup/Title", "tap " + UI + "Popup", "wait 1", "show " + UI + "Clock/Time",
+			"show " + UI + "Popup/Title", "tap " + UI + "Popup", "wait 1.1", "show " + UI + "Clock/Time",
 			Shot("Shield[0]"), Shot("Shield[1]"), "show " + UI + "BallsLeft", "wait 1.2", "show " + Results + "Trophy", "prefs",
 			"tap " + Results + "PlayAgain", "wait 1", "tap " + UI + "Popup", "wait 62",
 			"show " + UI + "Clock/Time", "show " + UI + "BallsLeft", "show " + Results + "Result"));
@@ -187,7 +187,7 @@ public class ChallengeTests
 		string output = Match("OnlyTime", 0, null, Run(
 			"tap " + UI + "Popup", "wait 2", Shot("Shield[0]"), "key escape", "list", "wait 5", "show " + UI + "Clock/Time",
 			"tap " + UI + "Menu/Resume", "wait 1", "show " + UI + "Clock/Time", "tap " + UI + "MenuBar/Restart", "wait 1",
-			"show " + UI + "ScoreLabel/Score", "tap " + UI + "Popup", "wait 1", "show " + UI + "Clock/Time",
+			"show " + UI + "ScoreLabel/Score", "tap " + UI + "Popup", "wait 1.1", "show " + UI + "Clock/Time",
 			"key escape", "tap " + UI + "Menu/Quit", "wait 1", "scene"));
 		Assert.Contains(UI + "Menu/Resume\n", output);
 		Shows(output, UI + "Clock/Time", "\"0:58\"", UI + "Clock/Time", "\"0:57\"", UI + "ScoreLabel/Score", "\"0\"", UI + "Clock/Time", "\"0:59\"");

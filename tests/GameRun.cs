@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
+using System.Text.RegularExpressions;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -62,7 +63,10 @@ public static class GameRun
 			Assembly host = context.LoadFromAssemblyName(new AssemblyName("Host"));
 			StringWriter output = new StringWriter();
 			host.GetType("GameHost").GetMethod("Run").Invoke(null, new object[] { new StringReader(string.Join("\n", commands)), output, prefsFile, 1 });
-			return output.ToString();
+			// The touch controller sends down, drag and up to what it touches, and the game's buttons
+			// take only some of them, so the engine logs the others as having no receiver on nearly
+			// every tap; the tests read the output without those lines.
+			return Regex.Replace(output.ToString(), @"\[Error\] SendMessage OnTouch\w+ has no receiver!\n", "");
 		}
 		finally
 		{

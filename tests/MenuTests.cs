@@ -335,7 +335,7 @@ public class MenuTests
 		string o = Run(saved.Concat(new[] { "int\tCurrentPhase\t1", "int\tPlayerLadderPos\t5", "int\tCurrentRound\t1", "string\tCurrentNations\t3a8a31a50a41a0a25a33a8a3a44a14" }).ToArray(), false,
 			"wait 5", "tap MainPane/Achievements", "wait 1", "tap Windows/Achievements/Penalty", "wait 1", "show Windows/Achievements/List/Bars",
 			"drag Windows/Achievements/List/Bars 0 2000 0.5", "tap Windows/Achievements/Back", "wait 0.5", "tap Windows/Achievements/Other", "wait 1",
-			"show Windows/Achievements/List/Bars", "tap Windows/Achievements/Close",
+			"show Windows/Achievements/List/Bars", "tap Windows/Achievements/Back", "wait 0.5", "tap Windows/Achievements/Close",
 			"tap MainPane/Modes/Championship", "wait 3", "tap ChampLoad/Prompt/Load", "wait 5", "show ChampLadder/Flags/Flag05", "tap ChampLadder/Back", "wait 5",
 			"tap MainPane/Modes/Championship", "wait 3", "tap ChampLoad/Prompt/Load", "wait 5", "show ChampLadder/Flags/Flag05");
 		string[] bars = Shown(o, "Windows/Achievements/List/Bars");
