@@ -356,11 +356,11 @@ public static class MenuScene
 
 		manager.quitPrompt = Prompt("QuitPrompt", group, "Quit the game?");
 		ControlButton("Yes", manager.quitPrompt, -12, -6, 14, 7, "QuitGame");
-		ButtonTo("No", manager.quitPrompt, 12, -6, 14, 7, manager, "HideQuitPrompt");
+		ButtonTo("No", manager.quitPrompt, 12, -6, 14, 7, manager, "Close");
 
 		manager.appRater = Prompt("AppRater", group, "Enjoying the game? Rate it!");
 		ButtonTo("Rate", manager.appRater, -12, -6, 14, 7, manager, "RateFromAppRater");
-		ButtonTo("Later", manager.appRater, 12, -6, 14, 7, manager, "HideAppRater");
+		ButtonTo("Later", manager.appRater, 12, -6, 14, 7, manager, "Close");
 
 		manager.tutorialPrompt = Prompt("TutorialPrompt", group, "Play the tutorial?");
 		ControlButton("Accept", manager.tutorialPrompt, -12, -6, 14, 7, "AcceptTutorialPrompt");
@@ -374,7 +374,7 @@ public static class MenuScene
 		Slider("Music", options, 2, true);
 		Slider("Sound", options, -8, false);
 		ButtonTo("Credits", options, -14, -20, 16, 7, manager, "ShowCredits");
-		ButtonTo("Close", options, 14, -20, 16, 7, manager, "HideOptions");
+		ButtonTo("Close", options, 14, -20, 16, 7, manager, "Close");
 		manager.options = options;
 
 		GameObject credits = Window("Credits", group, 90, 60);

@@ -341,8 +341,7 @@ public static class StadiumScene
 		root.AddComponent<BoxCollider>().isTrigger = true;
 		SPTrashcan can = root.AddComponent<SPTrashcan>();
 		SceneKit.Sprite("Stand", root);
-		GameObject path = SceneKit.Sprite("PointsPath", root);
-		can.path = new[] { SceneKit.Obj("Start", path, 0, 0.6f, -0.2f).transform, SceneKit.Obj("End", path, 0, 1.4f, -0.2f).transform };
+		can.path = PointsPath(root);
 		can.points = points;
 		can.pointsMat = new Material("Points");
 		can.opponentPointsMat = new Material("OpponentPoints");

@@ -23,7 +23,10 @@ public class WindowManager : MonoBehaviour {
         window.SetActive(true);
     }
 
-    private void Close() {
+    /// <summary>
+    /// The close buttons of the quit prompt, the rater and the options window.
+    /// </summary>
+    public void Close() {
         if (this.openWindow != null) {
             this.openWindow.SetActive(false);
             this.openWindow = null;
@@ -46,16 +49,8 @@ public class WindowManager : MonoBehaviour {
         this.Open(this.quitPrompt);
     }
 
-    public void HideQuitPrompt() {
-        this.Close();
-    }
-
     public void ShowAppRater() {
         this.Open(this.appRater);
-    }
-
-    public void HideAppRater() {
-        this.Close();
     }
 
     /// <summary>
@@ -76,10 +71,6 @@ public class WindowManager : MonoBehaviour {
 
     public void ShowOptions() {
         this.Open(this.options);
-    }
-
-    public void HideOptions() {
-        this.Close();
     }
 
     public void ShowCredits() {
