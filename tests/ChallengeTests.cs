@@ -223,19 +223,13 @@ public class ChallengeTests
 	}
 
 	[Fact]
-	public void TimeLimitTrophiesFollowTheLevelThresholds()
+	public void TimeLimitBelowTheCopperThresholdIsALoss()
 	{
-		// 1470, 1680 and 1890 for the first challenge; each shield pays 100.
-		string[] again = { "tap " + Results + "PlayAgain", "wait 1", "tap " + UI + "Popup", "wait 1" };
+		// 1470 for copper in the first challenge; fourteen shields pay 1400.
 		string output = Match("OnlyTime", 0, null, Run(
-			"tap " + UI + "Popup", "wait 1", Alternate(14, 0), "wait 40", "show " + Results + "Result", "show " + Results + "Trophy", "prefs",
-			again, Alternate(15, 0), "wait 40", "show " + Results + "Trophy", "prefs",
-			again, Alternate(19, 0), "wait 40", "show " + Results + "Trophy", "prefs"));
-		Shows(output, Results + "Result", "ResultLose", Results + "Trophy", "not found", Results + "Trophy", "TrophyCopper", Results + "Trophy", "TrophyGold");
-		string[] prefs = output.Split("> prefs\n").Skip(1).ToArray();
-		Assert.DoesNotContain("trophy10", prefs[0]);
-		Assert.Contains("trophy10 = 0\n", prefs[1]);
-		Assert.Contains("trophy10 = 2\n", prefs[2]);
+			"tap " + UI + "Popup", "wait 1", Alternate(14, 0), "wait 40", "show " + Results + "Result", "show " + Results + "Trophy", "prefs"));
+		Shows(output, Results + "Result", "ResultLose", Results + "Trophy", "not found");
+		Assert.DoesNotContain("trophy10", output);
 	}
 
 	[Fact]

@@ -55,6 +55,37 @@ public static class GameRun
 		return Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".prefs");
 	}
 
+	/// <summary>
+	/// The commands one a line. The line "# purchase", a comment to the host, first makes the
+	/// purchase that the store last answered as not made succeed, through the billing stand-in's
+	/// test call, as a player who pays.
+	/// </summary>
+	private sealed class Commands : TextReader
+	{
+		private readonly Queue<string> lines;
+		private readonly StringWriter output;
+		private readonly Type billing;
+
+		public Commands(string[] lines, StringWriter output, Type billing)
+		{
+			this.lines = new Queue<string>(lines);
+			this.output = output;
+			this.billing = billing;
+		}
+
+		public override string ReadLine()
+		{
+			if (lines.Count == 0) return null;
+			string line = lines.Dequeue();
+			if (line == "# purchase")
+			{
+				string id = Regex.Matches(output.ToString(), @"\[Store\] purchase of (\S+) not made").Last().Groups[1].Value;
+				billing.GetMethod("CompletePurchaseForTest").Invoke(null, new object[] { id });
+			}
+			return line;
+		}
+	}
+
 	public static string Play(string prefsFile, params string[] commands)
 	{
 		FreshContext context = new FreshContext();
@@ -62,7 +93,8 @@ public static class GameRun
 		{
 			Assembly host = context.LoadFromAssemblyName(new AssemblyName("Host"));
 			StringWriter output = new StringWriter();
-			host.GetType("GameHost").GetMethod("Run").Invoke(null, new object[] { new StringReader(string.Join("\n", commands)), output, prefsFile, 1 });
+			Type billing = context.LoadFromAssemblyName(new AssemblyName("Plugins")).GetType("StoreBinding");
+			host.GetType("GameHost").GetMethod("Run").Invoke(null, new object[] { new Commands(commands, output, billing), output, prefsFile, 1 });
 			// The touch controller sends down, drag and up to what it touches, and the game's buttons
 			// take only some of them, so the engine logs the others as having no receiver on nearly
 			// every tap; the tests read the output without those lines.

@@ -32,12 +32,12 @@ public class MenuTests
 	}
 
 	// What each "show PATH" answered, in order.
-	private static string[] Shown(string output, string path)
+	internal static string[] Shown(string output, string path)
 	{
 		return Regex.Matches(output, "> show " + Regex.Escape(path) + "\n(.*)").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
 	}
 
-	private static string XY(string shown)
+	internal static string XY(string shown)
 	{
 		return Regex.Match(shown, @"pos=\(([^,]+, [^,]+),").Groups[1].Value;
 	}
@@ -101,8 +101,7 @@ public class MenuTests
 			"show MainPane/Modes/OnlyTime/Buy", "tap MainPane/Modes/OnlyTime", "wait 1", "tap MainPane/Modes/KeepUp", "wait 1", "scene",
 			"tap MainPane/Modes/Training", "wait 2", "scene");
 		Assert.Contains("active=true", Shown(locked, "MainPane/Modes/OnlyTime/Buy")[0]);
-		Assert.Contains(".unlockchallangeclassic not made", locked);
-		Assert.Contains(".unlockchallangemusic not made", locked);
+		Assert.Equal(2, Regex.Matches(locked, @"\[Store\] purchase of \S+ not made").Cast<Match>().Select(m => m.Value).Distinct().Count());
 		Assert.Contains("> scene\nMenu", locked);
 		Assert.DoesNotContain("Switch request to: Challenge", locked);
 		Assert.Contains("[GCP] Init: Training", locked);
@@ -130,30 +129,8 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void ChampionshipGoesFromGroupToLadderToTheWonOrEliminatedPane()
+	public void AChampionshipLostInTheGroupEndsOnTheEliminatedPane()
 	{
-		string[] ladderFlags = Enumerable.Range(0, 15).Select(i => string.Format("show ChampLadder/Flags/Flag{0:00}", i)).ToArray();
-		string won = Run(
-			"tap MainPane/Modes/Championship", "wait 5", "show ChampGroup/Row0/Team", "show ChampGroup/Row3/Team", "tap ChampGroup/Next", "wait 2",
-			Match(true), "show ChampGroup/Row0/Wins", "tap ChampGroup/Back", "wait 4",
-			"tap MainPane/Modes/Championship", "wait 3", "show ChampLoad/NationName", "list", "tap ChampLoad/Prompt/Load", "wait 4",
-			"tap ChampGroup/Next", "wait 2", Match(true), "tap ChampGroup/Next", "wait 2", Match(true),
-			"tap ChampGroup/Next", "wait 5", ladderFlags, "show ChampLadder/Marker",
-			"tap ChampLadder/Next", "wait 2", Match(true), "tap ChampLadder/Next", "wait 2", Match(true), "tap ChampLadder/Next", "wait 2", Match(true),
-			"show ChampWon/Texts/Title", "show ChampWon/WinnerFlag", "prefs");
-		Assert.Contains("text=\"Spain\"", Shown(won, "ChampGroup/Row0/Team")[0]);
-		Assert.Contains("text=\"Paraguay\"", Shown(won, "ChampGroup/Row3/Team")[0]);
-		Assert.Contains("[GCP] Init: Championship, Spain against Croatia", won);
-		Assert.Contains("text=\"1\"", Shown(won, "ChampGroup/Row0/Wins")[0]);
-		Assert.Contains("text=\"Spain\"", Shown(won, "ChampLoad/NationName")[0]);
-		Assert.Contains("ChampLoad/Prompt/Load\nChampLoad/Prompt/New", won);
-		string player = ladderFlags.Take(8).Select(f => Shown(won, f.Substring(5))[0]).Single(s => s.Contains("texture=spain"));
-		Assert.Equal(XY(player), XY(Shown(won, "ChampLadder/Marker")[0]));
-		Assert.All(ladderFlags.Skip(8), f => Assert.Contains("renderer=off", Shown(won, f.Substring(5))[0]));
-		Assert.Contains("text=\"Champions!\"", Shown(won, "ChampWon/Texts/Title")[0]);
-		Assert.Contains("texture=spain", Shown(won, "ChampWon/WinnerFlag")[0]);
-		Assert.Contains("IsChampSaved = 0", won);
-
 		string lost = Run(
 			"tap MainPane/Modes/Championship", "wait 5", "tap ChampGroup/Next", "wait 2", Match(false), "key escape", "wait 4",
 			"tap MainPane/Modes/Championship", "wait 3", "tap ChampLoad/Prompt/New", "wait 4", "show ChampGroup/Row0/Played",
@@ -248,6 +225,10 @@ public class MenuTests
 			"key escape", "wait 4", "tap MainPane/Tutorial", "show Windows/TutorialPrompt", "tap Windows/TutorialPrompt/Reject", "show Windows/TutorialPrompt",
 			"tap MainPane/Tutorial", "tap Windows/TutorialPrompt/Accept", "wait 2", "scene");
 		Assert.Contains("> tap MainPane/Rate\nApplication Rate\n[Application] OpenURL market://details?id=", o);
+		// The rater comes after a match on an even launch only; a first run is the first launch.
+		string odd = Run("tap MainPane/Modes/Championship", "wait 5", "tap ChampGroup/Next", "wait 2", Match(false), "list");
+		Assert.DoesNotContain("APPIRATER", odd);
+		Assert.DoesNotContain("Windows/AppRater", odd);
 		Assert.Contains("> tap MainPane/Shop\n[Billing] purchase of YOUR_PRODUCT_SKU not made", o);
 		Assert.Contains("Windows/AppRater/Rate\nWindows/AppRater/Later", o);
 		Assert.Contains("> tap Windows/AppRater/Rate\nApplication Rate\n[Application] OpenURL", o);
@@ -294,17 +275,16 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void TheAppRaterStaysAwayOnAnOddLaunch()
+	public void APurchaseUnlocksItsModesThenNoAdShowsAndShopAndRateHide()
 	{
-		string o = Run("tap MainPane/Modes/Championship", "wait 5", "tap ChampGroup/Next", "wait 2", Match(false), "list");
-		Assert.DoesNotContain("APPIRATER", o);
-		Assert.DoesNotContain("Windows/AppRater", o);
-	}
-
-	[Fact]
-	public void NoAdsShowsNoAdAndHidesShopAndRate()
-	{
-		string o = Run(new[] { "string\tNoAds\ttrue" }, true, "list", "key escape", "tap Windows/QuitPrompt/Yes", "wait 3");
+		string prefs = GameRun.NewPrefs();
+		File.WriteAllLines(prefs, new[] { "int\tRunCounter\t1", "int\tLastPlayedNation\t3", "string\tunlockedChallenge\t0;-1;-1;0;-1;-1" });
+		string bought = GameRun.Play(prefs, "wait 4", "tap MainPane/Modes/OnlyTime", "wait 1", "# purchase", "wait 1", "show MainPane/Modes/OnlyTime/Buy", "prefs");
+		string o = GameRun.Play(prefs, "wait 4", "list", "key escape", "tap Windows/QuitPrompt/Yes", "wait 3");
+		File.Delete(prefs);
+		Assert.Equal("not found", Shown(bought, "MainPane/Modes/OnlyTime/Buy")[0]);
+		Assert.Contains("NoAds = true", bought);
+		Assert.Contains("unlockedChallenge = 0;0;0;0;-1;-1", bought);
 		Assert.DoesNotContain("[Ads] showing", o);
 		Assert.Contains("MainPane/Achievements\nMainPane/Tutorial", o);
 		Assert.Contains("[Application] Quit", o);

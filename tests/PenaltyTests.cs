@@ -150,23 +150,36 @@ public class PenaltyTests
 	public void WinningTheFinalAfterGroupAndLadderUnlocksTheTrophy()
 	{
 		string[] next = { "tap ChampLadder/Next", "wait 3" };
-		string output = Play(GroupMatch, Rounds("Goal:Miss Goal:Miss Goal:Miss"), BackToMenu,
+		string[] ladderFlags = Enumerable.Range(0, 15).Select(i => string.Format("show ChampLadder/Flags/Flag{0:00}", i)).ToArray();
+		string output = Play(Commands("tap MainPane/Modes/Championship", "wait 6", "show ChampGroup/Row0/Team", "show ChampGroup/Row3/Team", "tap ChampGroup/Next", "wait 3"),
+			Rounds("Goal:Miss Goal:Miss Goal:Miss"), BackToMenu,
+			Commands("tap ChampGroup/Back", "wait 4", "tap MainPane/Modes/Championship", "wait 3", "show ChampLoad/NationName", "list", "tap ChampLoad/Prompt/Load", "wait 4"),
 			Commands("tap ChampGroup/Next", "wait 3"), Rounds("Goal:Miss Goal:Miss Goal:Miss"), BackToMenu,
 			Commands("tap ChampGroup/Next", "wait 3"), Rounds("Goal:Miss Goal:Miss Goal:Miss"), BackToMenu,
-			Commands("show ChampGroup/Row0/Played", "show ChampGroup/Row0/Wins", "prefs", "tap ChampGroup/Next", "wait 6", "show ChampLadder/Flags/Flag05"),
-			next, Rounds("Goal:Miss Goal:Miss Goal:Miss"), BackToMenu, Commands("show ChampLadder/Flags/Flag10"),
+			Commands("show ChampGroup/Row0/Played", "show ChampGroup/Row0/Wins", "prefs", "tap ChampGroup/Next", "wait 6"), ladderFlags, Commands("show ChampLadder/Marker"),
+			next, Rounds("Goal:Miss Goal:Miss Goal:Miss"), BackToMenu, ladderFlags.Skip(8).Take(4),
 			next, Rounds("Goal:Miss Goal:Miss Goal:Miss"), BackToMenu,
-			next, Rounds("Goal:Miss Goal:Miss Goal:Miss"), BackToMenu, Commands("list", "prefs"));
+			next, Rounds("Goal:Miss Goal:Miss Goal:Miss"), BackToMenu, Commands("show ChampWon/Texts/Title", "show ChampWon/WinnerFlag", "list", "prefs"));
 		Assert.Equal(6, output.Split("[GCP] Match finished: 3 - 0, won").Length - 1);
+		Assert.Contains("text=\"Spain\"", MenuTests.Shown(output, "ChampGroup/Row0/Team")[0]);
+		Assert.Contains("text=\"Paraguay\"", MenuTests.Shown(output, "ChampGroup/Row3/Team")[0]);
+		Assert.Contains("[GCP] Init: Championship, Spain against Croatia", output);
+		Assert.Contains("text=\"Spain\"", MenuTests.Shown(output, "ChampLoad/NationName")[0]);
+		Assert.Contains("ChampLoad/Prompt/Load\nChampLoad/Prompt/New", output);
 		Assert.Contains("PenaltyAchievements = 0:0:1:0:0:1:0:0:", output);
 		Assert.Matches("Row0/Played\n[^\n]*text=\"3\"[^\n]*\n> show ChampGroup/Row0/Wins\n[^\n]*text=\"3\"", output);
 		Assert.Contains("CurrentPhase = 1", output);
-		Assert.Matches("Flag05\n[^\n]*texture=spain", output);
-		Assert.Matches("Flag10\n[^\n]*texture=spain", output);
+		string player = ladderFlags.Take(8).Select(f => MenuTests.Shown(output, f.Substring(5))[0]).Single(f => f.Contains("texture=spain"));
+		Assert.Equal(MenuTests.XY(player), MenuTests.XY(MenuTests.Shown(output, "ChampLadder/Marker")[0]));
+		Assert.All(ladderFlags.Skip(8), f => Assert.Contains("renderer=off", MenuTests.Shown(output, f.Substring(5))[0]));
+		Assert.Single(ladderFlags.Skip(8).Take(4), f => MenuTests.Shown(output, f.Substring(5))[1].Contains("texture=spain"));
 		Assert.Contains("[GCP] Championship won", output);
 		Assert.Contains("Switch request to: ChampWon", output);
+		Assert.Contains("text=\"Champions!\"", MenuTests.Shown(output, "ChampWon/Texts/Title")[0]);
+		Assert.Contains("texture=spain", MenuTests.Shown(output, "ChampWon/WinnerFlag")[0]);
 		Assert.Contains("ChampWon/Back", output);
 		Assert.Contains("UnlockedTrophy = 0", output);
+		Assert.Contains("IsChampSaved = 0", output);
 		Assert.Contains("PenaltyAchievements = 0:0:1:1:0:1:0:0:", output);
 	}
 }
