@@ -71,7 +71,7 @@ public static class GameHost
 			output.WriteLine(go == null ? "not found" : Describe(go));
 			break;
 		case "list":
-			foreach (GameObject o in Engine.SceneObjects().Where(o => o.collider != null && OnScreen(ScreenPoint(o)) && Reach(ScreenPoint(o)) == o)) output.WriteLine(PathOf(o));
+			foreach (GameObject o in Engine.SceneObjects().Where(o => o.collider != null && Reach(ScreenPoint(o)) == o)) output.WriteLine(PathOf(o));
 			break;
 		case "prefs":
 			foreach (KeyValuePair<string, object> kv in PlayerPrefs.Entries) output.WriteLine(kv.Key + " = " + PlayerPrefs.Format(kv.Value));
@@ -130,9 +130,8 @@ public static class GameHost
 		return Engine.SceneObjects().Select(o => o.GetComponent<STouchSCamController>()).FirstOrDefault(c => c != null && c.enabled && c.gameObject.activeInHierarchy);
 	}
 
-	private static Camera TouchCamera()
+	private static Camera TouchCamera(STouchSCamController controller)
 	{
-		STouchSCamController controller = Controller();
 		return controller != null && controller.cam != null ? controller.cam : Camera.main;
 	}
 
@@ -141,7 +140,7 @@ public static class GameHost
 	/// </summary>
 	private static Vector2 ScreenPoint(GameObject go)
 	{
-		Camera cam = TouchCamera();
+		Camera cam = TouchCamera(Controller());
 		Vector3 at = go.collider != null ? go.collider.bounds.center : go.transform.position;
 		return cam != null ? (Vector2)cam.WorldToScreenPoint(at) : new Vector2(Screen.width / 2f, Screen.height / 2f);
 	}
@@ -152,14 +151,14 @@ public static class GameHost
 	}
 
 	/// <summary>
-	/// What the touch controller's raycast finds at that point now.
+	/// What the touch controller's raycast finds at that point of the screen now.
 	/// </summary>
 	private static GameObject Reach(Vector2 p)
 	{
 		STouchSCamController controller = Controller();
-		Camera cam = TouchCamera();
+		Camera cam = TouchCamera(controller);
 		RaycastHit hit;
-		return controller != null && cam != null && Physics.Raycast(cam.ScreenPointToRay(p), out hit, controller.distance, controller.layerMask) ? hit.transform.gameObject : null;
+		return OnScreen(p) && controller != null && cam != null && Physics.Raycast(cam.ScreenPointToRay(p), out hit, controller.distance, controller.layerMask) ? hit.transform.gameObject : null;
 	}
 
 	/// <summary>
