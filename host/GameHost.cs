@@ -136,13 +136,18 @@ public static class GameHost
 	}
 
 	/// <summary>
-	/// Where the touch controller's camera sees the object (its collider's centre).
+	/// The middle of the part of the object's box (its collider's, else its point) that the touch
+	/// controller's camera shows on the screen; a point off the screen when none of it shows.
 	/// </summary>
 	private static Vector2 ScreenPoint(GameObject go)
 	{
 		Camera cam = TouchCamera(Controller());
-		Vector3 at = go.collider != null ? go.collider.bounds.center : go.transform.position;
-		return cam != null ? (Vector2)cam.WorldToScreenPoint(at) : new Vector2(Screen.width / 2f, Screen.height / 2f);
+		if (cam == null) return new Vector2(Screen.width / 2f, Screen.height / 2f);
+		Bounds box = go.collider != null ? go.collider.bounds : new Bounds(go.transform.position, Vector3.zero);
+		Vector3 a = cam.WorldToScreenPoint(box.min), b = cam.WorldToScreenPoint(box.max);
+		float left = Math.Max(Math.Min(a.x, b.x), 0), right = Math.Min(Math.Max(a.x, b.x), Screen.width);
+		float bottom = Math.Max(Math.Min(a.y, b.y), 0), top = Math.Min(Math.Max(a.y, b.y), Screen.height);
+		return new Vector2((left + right) / 2, (bottom + top) / 2);
 	}
 
 	private static bool OnScreen(Vector2 p)

@@ -422,7 +422,10 @@ public static class MenuScene
 		GameObject list = SceneKit.Obj("List", root, 10, 14);
 		GameObject bars = SceneKit.Obj("Bars", list, -0.1f, 0, 0);
 		list.transform.localScale = new Vector3(25, 25, 1);
-		bars.AddComponent<BoxCollider>().size = new Vector3(2.2f, 2.4f, 1);
+		// Its box lies over the bars of the longest group (9), from the first to the last.
+		BoxCollider box = bars.AddComponent<BoxCollider>();
+		box.size = new Vector3(2.2f, 8 / 3f + 0.4f, 1);
+		box.center = new Vector3(0, -4 / 3f, 0);
 		bars.AddComponent<AchievementRoller>().control = controller;
 		bars.SetActive(false);
 		controller.bars = bars.transform;

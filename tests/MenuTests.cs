@@ -150,6 +150,7 @@ public class MenuTests
 			"tap MainPane/Achievements", "wait 1", "list", "tap Windows/Achievements/Penalty", "wait 1", "list",
 			"show " + bar + "[0]/Background", "show " + bar + "[1]/Background", "show " + bar + "[1]/Name",
 			"show Windows/Achievements/List/Bars", "drag Windows/Achievements/List/Bars 0 100 0.3", "show Windows/Achievements/List/Bars",
+			"drag Windows/Achievements/List/Bars 0 30000 0.5", "list", "drag Windows/Achievements/List/Bars 0 -30000 0.5", "show Windows/Achievements/List/Bars",
 			"tap Windows/Achievements/Back", "wait 0.5", "show Windows/Achievements/Other", "tap Windows/Achievements/Close", "show Windows/Achievements",
 			"tap MainPane/Modes/Training", "wait 2", "swipe 0 200 0.4", "hit Goal", "wait 3", "show Achievement(Clone)/Name", "prefs");
 		Assert.Contains("Windows/Achievements/Penalty\nWindows/Achievements/Challenge\nWindows/Achievements/Other\nWindows/Achievements/Close", o);
@@ -159,6 +160,8 @@ public class MenuTests
 		Assert.Contains("text=\"Work it out\"", Shown(o, bar + "[1]/Name")[0]);
 		string[] bars = Shown(o, "Windows/Achievements/List/Bars");
 		Assert.True(Y(bars[1]) > Y(bars[0]));
+		Assert.Contains("Windows/Achievements/Panel\nWindows/Achievements/List/Bars\n", o);
+		Assert.Equal(Y(bars[0]), Y(bars[2]));
 		Assert.Contains("active=true", Shown(o, "Windows/Achievements/Other")[0]);
 		Assert.Equal("not found", Shown(o, "Windows/Achievements")[0]);
 		Assert.Contains("text=\"Work it out\"", Shown(o, "Achievement(Clone)/Name")[0]);

@@ -185,13 +185,14 @@ namespace UnityEngine
 		public bool isTrigger;
 
 		protected virtual Vector3 Size { get { return Vector3.one; } }
+		protected virtual Vector3 Center { get { return Vector3.zero; } }
 
 		public Bounds bounds
 		{
 			get
 			{
 				Vector3 s = Vector3.Scale(transform.lossyScale, Size);
-				return new Bounds(transform.position, new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)));
+				return new Bounds(transform.TransformPoint(Center), new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)));
 			}
 		}
 	}
@@ -199,8 +200,10 @@ namespace UnityEngine
 	public class BoxCollider : Collider
 	{
 		public Vector3 size = Vector3.one;
+		public Vector3 center;
 
 		protected override Vector3 Size { get { return size; } }
+		protected override Vector3 Center { get { return center; } }
 	}
 
 	public class Collision
