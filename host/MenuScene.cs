@@ -366,7 +366,6 @@ public static class MenuScene
 		ControlButton("Accept", manager.tutorialPrompt, -12, -6, 14, 7, "AcceptTutorialPrompt");
 		ControlButton("Reject", manager.tutorialPrompt, 12, -6, 14, 7, "RejectTutorialPrompt");
 
-		// The window sits at x 0 with scale 1: a slider's knob takes world x for its local x.
 		GameObject options = Window("Options", group, 90, 60);
 		OptionsWindow window = options.AddComponent<OptionsWindow>();
 		window.vibrationsCheckbox = Option("Vibrations", options, -20, 14, window, "ToggleVibrations");

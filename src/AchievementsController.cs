@@ -211,7 +211,7 @@ public class AchievementsController : MonoBehaviour
 			{
 				if(i >= tokens.Length)
 				{
-					return;
+					break;
 				}
 				if(tokens[i] == "1")
 				{
@@ -233,7 +233,7 @@ public class AchievementsController : MonoBehaviour
 			{
 				if(i >= tokens.Length)
 				{
-					return;
+					break;
 				}
 				if(tokens[i] == "1")
 				{

@@ -25,7 +25,7 @@ public class AnimatedTextureExtendedUV : MonoBehaviour
 		 
 		// Size of every cell
 		Vector2 dimension = renderer.sharedMaterial.mainTextureScale;
-		float xVal = dimension.x; 
+		float xVal = 1.0f / colCount; 
 		float sizeY = 1.0f / rowCount;
 		 
 		Vector2 size = new Vector2 (xVal ,sizeY );

@@ -185,9 +185,9 @@ public class Ball : MonoBehaviour
 	/// </summary>
 	public void Pause()
 	{
-		rb.isKinematic = true;
 		velocity = rb.velocity;
 		angVelocity = rb.angularVelocity;
+		rb.isKinematic = true;
 	}
 
 	public void Resume()

@@ -132,7 +132,7 @@ public class BurstlyUI : MonoBehaviour {
 		
 		if (hexValue.Equals("8")) {
 			Debug.Log("[BURSTLY CALLBACK] BurstlyEventDismissFullscreen - " +words[0]);
-			if(words[0].Equals("screen_rotationx4")){
+			if(words[0].Equals("screen_rotationx4") || words[0].Equals("screen_menu")){
 				x4Show = false;
 			}
 		}

@@ -4,6 +4,7 @@ public class ChampEliminatedPane : MMPane {
 
     public override void Init() {
       base.Init();
+      this.objectList.Add(this.gameObject);
       this.SerializeData();
     }
 
@@ -18,6 +19,7 @@ public class ChampEliminatedPane : MMPane {
       base.Hide();
       iTween.FadeTo(this.gameObject, 0.0f, 0.5f);
       // HidingFinished waits 0.55 s so the 0.5 s fade out can end first.
+      this.Invoke("DeserializeData", 0.55f);
       this.Invoke("HidingFinished", 0.55f);
     }
 }

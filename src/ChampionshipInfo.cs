@@ -233,7 +233,7 @@ public class ChampionshipInfo {
             break;
         case ChampionshipPhase.Final:
             AdvanceRound(playerScore > opponentScore);
-            if (roundsWon < 1)
+            if (roundsWon < 1 || eliminated)
             {
                 eliminated = true;
             }
@@ -307,6 +307,7 @@ public class ChampionshipInfo {
                 savedTeams += groupTeams[3];
                 
                 PlayerPrefs.SetString("SavedGroupTeams", savedTeams);
+                PlayerPrefs.SetString("GroupName", groupName);
 
                 PlayerPrefs.SetInt("CurrentRound", currentRound);
                 break;
@@ -426,6 +427,7 @@ public class ChampionshipInfo {
                     }
 
                     currentOpponent = groupTeams[currentRound].nation;                   
+                    groupName = PlayerPrefs.GetString("GroupName");
                     
                     break;
                 case ChampionshipPhase.Quarter:
@@ -574,6 +576,7 @@ public class ChampionshipInfo {
         teams.Sort();
 
         ChampGroupTeam[] result = teams.ToArray();
+        won1 = result[0].isPlayer ? 0 : -1;
 
 
         // The player goes through only when finishing first or second. Otherwise the top team
@@ -592,8 +595,8 @@ public class ChampionshipInfo {
 
 
 
-            // won1 is -1, so only the second-place branch matches, giving slots 5, 1, 7 or 3 for
-            // groups A to D.
+            // The group winner (won1 0) takes slot 0, 4, 2 or 6 for groups A to D, the runner-up
+            // slot 5, 1, 7 or 3.
             switch (groupName)
             {
                 case "A":
@@ -674,8 +677,8 @@ public class ChampionshipInfo {
     {
         
         playerLadderPos /= 2;
-        // Written as playerNation even when eliminated, unlike BuildSemiLadder.
-        final[playerLadderPos] = playerNation;
+        // As in BuildSemiLadder, an eliminated player's slot goes to the current opponent.
+        final[playerLadderPos] = eliminated ? currentOpponent : playerNation;
 
         if (playerLadderPos == 0)
         {

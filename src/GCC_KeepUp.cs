@@ -156,6 +156,7 @@ public class GCC_KeepUp : GameControllerChallenge
 			{
 				soundNumber ++;
 				GlowNextChord();
+				return;
 			}
 			levelController.chordsSounds.GlowSound(levelController.SoundsOrder[soundNumber]);
 		}

@@ -227,6 +227,8 @@ public class Level {
 				scale[i] = NormalCan;
 				if(delegates == null)
 					reward[i] = rCanN;
+				else if(delegates[i] == null)
+					reward[i] = rCanN;
 				else
 					reward[i] = rCanM1;
 				

@@ -72,6 +72,8 @@ public class NationPickPane : MMPane {
 		nationPages.TogglePaneChange(true);
 		RefreshNationDisplay();
 		nationPages.RefreshCurrentPage();
+		// The page load's own finish would unlock at 0.15 s; the lock is UnlockPageChange's to clear.
+		nationPages.CancelInvoke("LoadedPage");
 		nationPages.SetPlayerNation(Global.PlayerNationNum);
 		// This clears the name RefreshNationDisplay just set. The kit texture stays on the model.
 		nationName.text = string.Empty;

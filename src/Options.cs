@@ -99,6 +99,6 @@ public class Options
 		
 		pVibrationsEnabled = PlayerPrefs.GetInt("VibrationsEnabled", 0) == 1;
 		
-		pWantsAudioConnection = PlayerPrefs.GetInt("WantsAudio", 0) == 1;
+		pWantsAudioConnection = PlayerPrefs.GetInt("WantsAudio", 1) == 1;
 	}
 }

@@ -222,8 +222,8 @@ public class SPUIControl : MonoBehaviour
             timeControl.text = minutes.ToString() + ":" + seconds.ToString();
         else
         {
-            // The second font material marks the last ten seconds of a minute.
-            timeControl.renderer.material = fontTime[1];
+            // The second font material marks the last ten seconds of the match, as in TimeCount.
+            timeControl.renderer.material = fontTime[minutes == 0 ? 1 : 0];
             timeControl.text = minutes.ToString() + ":0" + seconds.ToString();
         }
     }

@@ -33,6 +33,7 @@ public class STouchSCamController : MonoBehaviour {
 			if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
 				if(managedObject) {
 					managedObject.SendMessage("OnTouchUp");		// Send message to object touch up event
+					managedObject = null;						// The touch is over: later moves and releases go to no one
 				}
 			}
 			if(touch.phase == TouchPhase.Moved) {

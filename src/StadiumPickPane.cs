@@ -123,7 +123,9 @@ public class StadiumPickPane : MMPane {
 			// stadiumNum must be a valid index into previewMats.
 			previewPane.renderer.material = previewMats[stadiumPick.stadiumNum];
 			previewPane.renderer.material.SetAlpha(1);
-			currentlySelectedStadium.ToggleSelected(false);
+			if (currentlySelectedStadium != null) {
+				currentlySelectedStadium.ToggleSelected(false);
+			}
 			currentlySelectedStadium = stadiumPick;
 			currentlySelectedStadium.ToggleSelected(true);
 

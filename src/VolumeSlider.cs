@@ -49,7 +49,7 @@ public class VolumeSlider : MonoBehaviour {
     }
 
     private void SetIndicatorForCurrentVolume() {
-        this.indicator.SetLocalPositionX(this.currentVolume * length + this.startX);
+        this.indicator.SetPositionX(this.currentVolume * length + this.startX);
     }
 
     private void OnTouchDrag() {

@@ -244,12 +244,12 @@ public class ChallengeTests
 			"Ball", "pos=(0.00, 0.11, -11.00) scale=(0.22, 0.22, 1.00) renderer=on material=Ball alpha=1.00 collider=on velocity=(0.00, 0.00, 0.00)",
 			UI + "ScoreLabel/Score", "\"600\"", "Level/Box[1]", "not found");
 
-		// Time challenge 5: the can pays 1500, stays shut while its text shows, and pays double
+		// Time challenge 5: the still can pays 1000, stays shut while its text shows, and pays double
 		// after the ball touched the crossbar.
 		output = Match("OnlyTime", 4, "0;4;0;0;0;0", Run(
 			"tap " + UI + "Popup", "wait 1", Shot("Can"), "show " + UI + "ScoreLabel/Score", Shot("Can"), "show " + UI + "ScoreLabel/Score",
 			"wait 2", "swipe 0 200 0.4", "hit Gate", "hit Level/Can", "show " + UI + "ScoreLabel/Score"));
-		Shows(output, UI + "ScoreLabel/Score", "\"1500\"", UI + "ScoreLabel/Score", "\"1500\"", UI + "ScoreLabel/Score", "\"4500\"");
+		Shows(output, UI + "ScoreLabel/Score", "\"1000\"", UI + "ScoreLabel/Score", "\"1000\"", UI + "ScoreLabel/Score", "\"3000\"");
 	}
 
 	[Fact]

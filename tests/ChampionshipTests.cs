@@ -4,7 +4,7 @@ using Xunit;
 public class ChampionshipTests
 {
 	[Fact]
-	public void ASavedChampionshipLoadsBackFromThePrefsInTheGroupStageAndOnTheLadder()
+	public void ASavedChampionshipLoadsBackFromThePrefsInTheGroupStageAndOnTheLadderAndTheEliminatedStayOut()
 	{
 		PlayerPrefs.DeleteAll();
 		ChampionshipInfo champ = ChampionshipInfo.CreateNew(3);
@@ -25,5 +25,11 @@ public class ChampionshipTests
 		Assert.Equal(champ.playerLadderPos, semi.playerLadderPos);
 		Assert.Same(champ.currentOpponent, semi.currentOpponent);
 		Assert.False(semi.eliminated);
+
+		// Beaten in the semi: the final goes on without the player, and winning it crowns no one.
+		champ.AdvancePhase(0, 3);
+		Assert.DoesNotContain(champ.playerNation, champ.final);
+		Assert.False(champ.AdvancePhase(3, 0));
+		Assert.False(champ.IsPlayerChampion());
 	}
 }

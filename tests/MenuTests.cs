@@ -51,7 +51,7 @@ public class MenuTests
 	public void NationPickTurnsPagesAndPicksOnASecondTapAskingWhenAChampionshipWouldEnd()
 	{
 		string o = Run(new string[0], false,
-			"wait 3", "tap NationPick/Arrows/Right", "wait 0.5", "show NationPick/Flags/Flag00", "show NationPick/PageIndicators/Page1",
+			"wait 1", "drag NationPick/SwipeArea 100 0 0.2", "wait 0.5", "show NationPick/Flags/Flag00", "wait 1.3", "tap NationPick/Arrows/Right", "wait 0.5", "show NationPick/Flags/Flag00", "show NationPick/PageIndicators/Page1",
 			"drag NationPick/SwipeArea 100 0 0.2", "wait 0.5", "show NationPick/Flags/Flag00",
 			"drag NationPick/Flags/Flag05 -100 0 0.2", "wait 0.5", "show NationPick/Flags/Flag00",
 			"tap NationPick/Flags/Flag03", "show NationPick/NationName", "show NationPick/Model", "prefs",
@@ -61,10 +61,11 @@ public class MenuTests
 			"tap NationPick/Flags/Flag05", "tap NationPick/AgreePopup/Yes", "wait 0.2", "show NationPick/NationName",
 			"tap NationPick/Flags/Flag05", "wait 4", "tap MainPane/Modes/Championship", "wait 5", "show ChampGroup/Row0/Team", "scene");
 		string[] flag = Shown(o, "NationPick/Flags/Flag00");
-		Assert.Contains("texture=albania", flag[0]);
+		Assert.Contains("texture=america", flag[0]);
+		Assert.Contains("texture=albania", flag[1]);
 		Assert.Contains("scale=(3.00, 3.00", Shown(o, "NationPick/PageIndicators/Page1")[0]);
-		Assert.Contains("texture=estonia", flag[1]);
-		Assert.Contains("texture=northernireland", flag[2]);
+		Assert.Contains("texture=estonia", flag[2]);
+		Assert.Contains("texture=northernireland", flag[3]);
 		Assert.Contains("text=\"Peru\"", Shown(o, "NationPick/NationName")[0]);
 		Assert.Contains("texture=peru_home", Shown(o, "NationPick/Model")[0]);
 		Assert.Contains("LastPlayedNation = 51", o);
@@ -173,19 +174,21 @@ public class MenuTests
 	{
 		string o = Run(
 			"show Audio", "tap MainPane/Options", "wait 0.5", "drag Windows/Options/Music -250 0 0.3", "show Audio",
+			"drag Audio 300 0 0.3", "show Audio",
 			"drag Windows/Options/Sound -1000 0 0.3", "tap Windows/Options/Vibrations", "tap Windows/Options/AutoAudio",
 			"show Windows/Options/Vibrations/Tick", "show Windows/Options/AutoAudio/Tick", "prefs",
 			"tap Windows/Options/Vibrations", "show Windows/Options/Vibrations/Tick", "prefs",
 			"tap Windows/Options/Close", "tap MainPane/Modes/Training", "wait 2", "show Audio/Kick");
 		Assert.Contains("volume=1.00", Shown(o, "Audio")[0]);
 		Assert.Contains("volume=0.44", Shown(o, "Audio")[1]);
+		Assert.Contains("volume=0.44", Shown(o, "Audio")[2]);
 		Assert.Contains("MusicVolume = 0.444", o);
 		Assert.Contains("SoundVolume = 0\n", o);
 		Assert.Contains("active=true", Shown(o, "Windows/Options/Vibrations/Tick")[0]);
-		Assert.Contains("active=true", Shown(o, "Windows/Options/AutoAudio/Tick")[0]);
-		Assert.Contains("VibrationsEnabled = 1\nWantsAudio = 1", o);
+		Assert.Equal("not found", Shown(o, "Windows/Options/AutoAudio/Tick")[0]);
+		Assert.Contains("VibrationsEnabled = 1\nWantsAudio = 0", o);
 		Assert.Equal("not found", Shown(o, "Windows/Options/Vibrations/Tick")[1]);
-		Assert.Contains("VibrationsEnabled = 0\nWantsAudio = 1", o);
+		Assert.Contains("VibrationsEnabled = 0\nWantsAudio = 0", o);
 		Assert.Contains("volume=0.00", Shown(o, "Audio/Kick")[0]);
 	}
 
