@@ -31,7 +31,6 @@ public static class MenuScene
 
 		// The animated backdrop: four frames side by side in one texture.
 		GameObject background = Sprite("Background", null, 0, 40, 400, 142, 80);
-		background.renderer.sharedMaterial.mainTextureScale = new Vector2(0.25f, 1);
 		AnimatedTextureExtendedUV frames = background.AddComponent<AnimatedTextureExtendedUV>();
 		frames.rowCount = 1;
 		frames.fps = 4;

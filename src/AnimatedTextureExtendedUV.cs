@@ -24,7 +24,6 @@ public class AnimatedTextureExtendedUV : MonoBehaviour
 		index = index % totalCells;
 		 
 		// Size of every cell
-		Vector2 dimension = renderer.sharedMaterial.mainTextureScale;
 		float xVal = 1.0f / colCount; 
 		float sizeY = 1.0f / rowCount;
 		 
