@@ -86,7 +86,7 @@ public class ChampionshipInfo {
 
     public static bool CanLoad()
     {
-        return PlayerPrefs.GetInt("IsChampSaved") == 1;
+        return PlayerPrefs.GetInt(PrefsConstants.CHAMP_SAVED) == 1;
     }
     public void SetPlayerNation(int num)
     {
@@ -275,7 +275,7 @@ public class ChampionshipInfo {
 
     public void Save()
     {
-        PlayerPrefs.SetInt("IsChampSaved", 1);
+        PlayerPrefs.SetInt(PrefsConstants.CHAMP_SAVED, 1);
         PlayerPrefs.SetInt("CurrentPhase", (int)phase);
 
         PlayerPrefs.SetInt("PlayerLadderPos", playerLadderPos);
@@ -395,7 +395,7 @@ public class ChampionshipInfo {
 
     public void Load()
     {
-        if (PlayerPrefs.GetInt("IsChampSaved") == 1)
+        if (PlayerPrefs.GetInt(PrefsConstants.CHAMP_SAVED) == 1)
         {
             // This replaces Global.championship with a fresh instance, but the fields below are
             // loaded into this instance.
@@ -534,7 +534,7 @@ public class ChampionshipInfo {
         // Only the phase key and the flag are reset. CanLoad checks the flag alone, so the other
         // keys stay but are ignored.
         PlayerPrefs.DeleteKey("CurrentPhase");
-        PlayerPrefs.SetInt("IsChampSaved", 0);
+        PlayerPrefs.SetInt(PrefsConstants.CHAMP_SAVED, 0);
 
     }
 

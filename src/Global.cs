@@ -29,7 +29,7 @@ public class Global
 		set {
 			if (playerNationNum != value) {
 				playerNationNum = value;
-				PlayerPrefs.SetInt ("LastPlayedNation", playerNationNum);
+				PlayerPrefs.SetInt (PrefsConstants.LAST_PLAYED_NATION, playerNationNum);
 				PlayerPrefs.Save ();
 			}
 		}
@@ -50,7 +50,7 @@ public class Global
 			
 			AdsHandler.Init();
 			
-			playerNationNum = PlayerPrefs.GetInt ("LastPlayedNation", 0);
+			playerNationNum = PlayerPrefs.GetInt (PrefsConstants.LAST_PLAYED_NATION, 0);
 			
 			unlockedChallenge = GetUnlockedChallengeArray( PlayerPrefs.GetString ("unlockedChallenge", "0;0;0;0;0;0") );
 			unlockedTrophy = PlayerPrefs.GetInt ("UnlockedTrophy", -1);
