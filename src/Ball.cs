@@ -158,9 +158,9 @@ public class Ball : MonoBehaviour
 		nextPos.z = 0.01f * int.Parse( data.Substring( 10, 5) ) ;
 		int indexRot = 15;
 		Vector3 nextRot = Vector3.zero;
-		nextRot.x = (float) int.Parse( data.Substring( indexRot + 0, 4) ) ;
-		nextRot.y = (float) int.Parse( data.Substring( indexRot + 4, 4) ) ;
-		nextRot.z = (float) int.Parse( data.Substring( indexRot + 8, 4) ) ;
+		nextRot.x = int.Parse( data.Substring( indexRot + 0, 4) ) ;
+		nextRot.y = int.Parse( data.Substring( indexRot + 4, 4) ) ;
+		nextRot.z = int.Parse( data.Substring( indexRot + 8, 4) ) ;
 
 		SetNextPos(nextPos, nextRot);
 

@@ -70,7 +70,7 @@ public class GCC_SimonSays : GameControllerChallenge {
 		
 		// Example: 10 chords and 7 rounds completed gives 0.7, the minimum for a win; 0.85 and
 		// above gives silver, and only a full clear (1.0) gives gold.
-		float success = ((float)progress) / ((float)levelController.SoundsOrder.Length);
+		float success = ((float)progress) / levelController.SoundsOrder.Length;
 		
 		ui.resultsPane.goalsPlayer.text = progress.ToString();
 		

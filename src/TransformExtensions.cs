@@ -15,9 +15,9 @@ public static class TransformExtensions {
 		// Position goes out in hundredths of a unit, rounded up: x = 1.234 becomes 124 and
 		// "+0124". Values beyond ±99.99 widen the field and break the fixed offsets that
 		// DeserializePositionLocal expects.
-		string serializedPos = ((int)Mathf.CeilToInt( pos.x * 100 )).ToPaddedSignedString( positionCoordLength, '0' )	+ 
-								((int)Mathf.CeilToInt( pos.y * 100 )).ToPaddedSignedString( positionCoordLength, '0' ) + 
-								((int)Mathf.CeilToInt( pos.z * 100 )).ToPaddedSignedString( positionCoordLength, '0' );
+		string serializedPos = Mathf.CeilToInt( pos.x * 100 ).ToPaddedSignedString( positionCoordLength, '0' )	+ 
+								Mathf.CeilToInt( pos.y * 100 ).ToPaddedSignedString( positionCoordLength, '0' ) + 
+								Mathf.CeilToInt( pos.z * 100 ).ToPaddedSignedString( positionCoordLength, '0' );
 		return serializedPos;
 	}
 	
@@ -27,9 +27,9 @@ public static class TransformExtensions {
 		Vector3 rot = transform.localEulerAngles;
 		// Euler angles go out rounded up to whole degrees; localEulerAngles is 0..360, so every
 		// value fits in 4 chars.
-		string serializedRot = ((int)Mathf.CeilToInt( rot.x ) ).ToPaddedSignedString( rotationCoordLength, '0' ) + 
-								((int)Mathf.CeilToInt( rot.y ) ).ToPaddedSignedString( rotationCoordLength, '0' ) + 
-								((int)Mathf.CeilToInt( rot.z ) ).ToPaddedSignedString( rotationCoordLength, '0' );
+		string serializedRot = Mathf.CeilToInt( rot.x ).ToPaddedSignedString( rotationCoordLength, '0' ) + 
+								Mathf.CeilToInt( rot.y ).ToPaddedSignedString( rotationCoordLength, '0' ) + 
+								Mathf.CeilToInt( rot.z ).ToPaddedSignedString( rotationCoordLength, '0' );
 		return serializedRot;
 	}
 	
@@ -60,9 +60,9 @@ public static class TransformExtensions {
 	public static Vector3 DeserializeRotationLocal( this Transform transform, string serializedRotation )
 	{
 		Vector3 rot = Vector3.zero;
-		rot.x = (float) int.Parse( serializedRotation.Substring( 0, rotationCoordLength ) );
-		rot.y = (float) int.Parse( serializedRotation.Substring( rotationCoordLength, rotationCoordLength ) );
-		rot.z = (float) int.Parse( serializedRotation.Substring( rotationCoordLength*2, rotationCoordLength ) );
+		rot.x = int.Parse( serializedRotation.Substring( 0, rotationCoordLength ) );
+		rot.y = int.Parse( serializedRotation.Substring( rotationCoordLength, rotationCoordLength ) );
+		rot.z = int.Parse( serializedRotation.Substring( rotationCoordLength*2, rotationCoordLength ) );
 		return rot;
 	}
 
