@@ -18,9 +18,7 @@ public class Helper
 		float ay = Mathf.LerpAngle (oldRot.y, newRot.y, t);
 		float az = Mathf.LerpAngle (oldRot.z, newRot.z, t);
 		
-		Vector3 returnVec = new Vector3 (ax, ay, az);
-		
-		return returnVec;
+		return new Vector3 (ax, ay, az);
 	}
 	
 	public static OutArray[] ConvertAll<InArray,OutArray> (InArray[] array, Converter<InArray, OutArray> converter)

@@ -205,11 +205,7 @@ public class Keeper : MonoBehaviour {
     /// Format is "animIndex.position.timeMs". For example, a time of 0.4321 s becomes 433.
     /// </summary>
     public string StateToString() {
-        string state = string.Empty;
-
-        state = ((int)currAnim) + "." + tf.SerializePositionLocal() + "." + Mathf.CeilToInt(anim[currentAnimName].time * 1000);
-
-        return state;
+        return ((int)currAnim) + "." + tf.SerializePositionLocal() + "." + Mathf.CeilToInt(anim[currentAnimName].time * 1000);
     }
 
     public void StringToState(string stateString) {

@@ -12,9 +12,7 @@ public class SPBooster : MonoBehaviour {
 		gameObject.SetActive(true);
 		
 		if(levelController.childCount > 0){
-			Vector3 startPosition = new Vector3(levelController.GetChild(0).position.x,levelController.GetChild(0).position.y,levelController.GetChild(0).position.z);
-			
-			transform.position = startPosition;
+			transform.position = levelController.GetChild(0).position;
 			Invoke("MoveToRandom", 0);
 		}
 	}

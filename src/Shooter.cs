@@ -73,12 +73,8 @@ public class Shooter : MonoBehaviour {
     /// Format is "animIndex.timeMs", for example "1.250".
     /// </summary>
     public string StateToString() {
-        string state = string.Empty;
-        
         // Animation parameters
-        state = currentAnimNum + "." + Mathf.CeilToInt(anim[currentAnimName].time * 1000);
-
-        return state;
+        return currentAnimNum + "." + Mathf.CeilToInt(anim[currentAnimName].time * 1000);
     }
 
     public void StringToState(string stateString) {

@@ -39,9 +39,7 @@ public static class TransformExtensions {
 	/// </summary>
 	public static string SerializeLocal( this Transform transform )
 	{
-		string serializedTransform = string.Empty;
-		
-		serializedTransform = transform.SerializePositionLocal();
+		string serializedTransform = transform.SerializePositionLocal();
 		serializedTransform += transform.SerializeRotationLocal();
 
 		return serializedTransform;
