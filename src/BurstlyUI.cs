@@ -11,11 +11,11 @@ public class BurstlyUI : MonoBehaviour {
 	static bool x4Show;
 
 	string appId = "YOUR_BURSTLY_APP_ID";
-	string zonaeId = "YOUR_BANNER_ZONE_ID";
-	string screen_entryZonaeId = "YOUR_ENTRY_ZONE_ID";
-	string screen_menuZonaeId = "YOUR_MENU_ZONE_ID";
-	string screen_rotationZonaeId = "YOUR_ROTATION_ZONE_ID";
-	string screen_rotationx4ZonaeId = "YOUR_ROTATIONX4_ZONE_ID";
+	string zoneId = "YOUR_BANNER_ZONE_ID";
+	string screen_entryZoneId = "YOUR_ENTRY_ZONE_ID";
+	string screen_menuZoneId = "YOUR_MENU_ZONE_ID";
+	string screen_rotationZoneId = "YOUR_ROTATION_ZONE_ID";
+	string screen_rotationx4ZoneId = "YOUR_ROTATIONX4_ZONE_ID";
 	
 	void Awake(){
 		DontDestroyOnLoad (gameObject);
@@ -30,11 +30,11 @@ public class BurstlyUI : MonoBehaviour {
 		BurstlyAds.setCallbackGameObjectName("SplashControll");
 		
 		// Create banner
-		BurstlyAds.createBannerPlacement("Banner", appId, zonaeId, 0, 0, Screen.width, Screen.height);
-		BurstlyAds.createInterstitialPlacement("screen_entry", appId, screen_entryZonaeId);
-		BurstlyAds.createInterstitialPlacement("screen_menu", appId, screen_menuZonaeId);
-		BurstlyAds.createInterstitialPlacement("screen_rotation", appId, screen_rotationZonaeId);
-		BurstlyAds.createInterstitialPlacement("screen_rotationx4", appId, screen_rotationx4ZonaeId);
+		BurstlyAds.createBannerPlacement("Banner", appId, zoneId, 0, 0, Screen.width, Screen.height);
+		BurstlyAds.createInterstitialPlacement("screen_entry", appId, screen_entryZoneId);
+		BurstlyAds.createInterstitialPlacement("screen_menu", appId, screen_menuZoneId);
+		BurstlyAds.createInterstitialPlacement("screen_rotation", appId, screen_rotationZoneId);
+		BurstlyAds.createInterstitialPlacement("screen_rotationx4", appId, screen_rotationx4ZoneId);
 
 		// The banner is shown and added, then shown again, given a 20 second refresh and removed
 		// from view, so it ends created and refreshing but not on screen.

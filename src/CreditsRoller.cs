@@ -8,7 +8,7 @@ public class CreditsRoller : MonoBehaviour {
     public float endY;
 
     private Vector3 currentPos = Vector3.zero;
-    private float ySpeedSleepTreshold = 0.1f;
+    private float ySpeedSleepThreshold = 0.1f;
     private float ySpeed;
     private Transform t;
 
@@ -94,7 +94,7 @@ public class CreditsRoller : MonoBehaviour {
             // of 1.0 falls below the 0.1 floor after 22 frames unheld.
             this.ySpeed *= this.isHeld ? 0.75f : 0.9f;
 
-            if (Mathf.Abs(this.ySpeed) < ySpeedSleepTreshold) {
+            if (Mathf.Abs(this.ySpeed) < ySpeedSleepThreshold) {
                 this.ySpeed = 0.0f;
             }
         }

@@ -76,7 +76,7 @@ public class GCC_SimonSays : GameControllerChallenge {
 		
 		// Trophy key is "trophy" + mode index 3 + challenge number; -1 means none saved yet, and
 		// the stored trophy is only ever raised, never lowered.
-		int currenTrophy = PlayerPrefs.GetInt("trophy" + 3 + Global.matchInfo.challengeNum, -1);
+		int currentTrophy = PlayerPrefs.GetInt("trophy" + 3 + Global.matchInfo.challengeNum, -1);
 		
 		if(success >= 0.7f) {
 			AchievementsController.UnlockAchievement(TypeOfAchievement.Challenge, "That was easy");
@@ -88,15 +88,15 @@ public class GCC_SimonSays : GameControllerChallenge {
 			
 			if(success < 0.85f) {
 				ui.ShowTrophy(0);
-				if(currenTrophy == -1)
+				if(currentTrophy == -1)
 					PlayerPrefs.SetInt("trophy" + 3 + Global.matchInfo.challengeNum, 0);
 			} else if (success < 1f) {
 				ui.ShowTrophy(1);
-				if(currenTrophy < 1)
+				if(currentTrophy < 1)
 					PlayerPrefs.SetInt("trophy" + 3 + Global.matchInfo.challengeNum, 1);
 			} else {
 				ui.ShowTrophy(2);
-				if(currenTrophy < 2)
+				if(currentTrophy < 2)
 					PlayerPrefs.SetInt("trophy" + 3 + Global.matchInfo.challengeNum, 2);
 			}
 			

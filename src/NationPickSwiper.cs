@@ -7,12 +7,12 @@ public class NationPickSwiper : MonoBehaviour {
 
     public NationPickPages control;
 
-    float horizontalTreshold;
+    float horizontalThreshold;
 
     private Vector2 initialPosition;
 
     void Awake () {
-      this.horizontalTreshold = Screen.width * 0.05f;
+      this.horizontalThreshold = Screen.width * 0.05f;
     }
 
     void OnTouchDown () {
@@ -22,10 +22,10 @@ public class NationPickSwiper : MonoBehaviour {
     void OnTouchDrag () {
       float horizontal = Input.mousePosition.x - initialPosition.x;
 
-      if (horizontal > this.horizontalTreshold) {
+      if (horizontal > this.horizontalThreshold) {
         this.control.PageUp();
         OnTouchDown();
-      } else if (horizontal < -this.horizontalTreshold) {
+      } else if (horizontal < -this.horizontalThreshold) {
         this.control.PageDown();
         OnTouchDown();
       }

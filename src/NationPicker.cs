@@ -8,8 +8,8 @@ public class NationPicker : MonoBehaviour {
 
     private bool validTouch;
 
-    float horizontalSwipeTreshold;
-    float horizontalTouchTreshold;
+    float horizontalSwipeThreshold;
+    float horizontalTouchThreshold;
 
     private Vector2 initialPosition;
 
@@ -17,8 +17,8 @@ public class NationPicker : MonoBehaviour {
     /// A swipe needs 5% of screen width; a tap must stay within 1.5%.
     /// </summary>
     void Awake () {
-      this.horizontalSwipeTreshold = Screen.width * 0.05f;
-      this.horizontalTouchTreshold = Screen.width * 0.015f;
+      this.horizontalSwipeThreshold = Screen.width * 0.05f;
+      this.horizontalTouchThreshold = Screen.width * 0.015f;
     }
 
     public void Paint (int nationNum) {
@@ -45,11 +45,11 @@ public class NationPicker : MonoBehaviour {
       float horizontal = Input.mousePosition.x - initialPosition.x;
 
       // Swiping on a flag turns the page and cancels the tap, so no nation is chosen on release.
-      if (horizontal >= this.horizontalSwipeTreshold) {
+      if (horizontal >= this.horizontalSwipeThreshold) {
         this.control.PageDown();
         this.initialPosition = Input.mousePosition;
         this.validTouch = false;
-      } else if (horizontal <= -this.horizontalSwipeTreshold) {
+      } else if (horizontal <= -this.horizontalSwipeThreshold) {
         this.control.PageUp();
         this.initialPosition = Input.mousePosition;
         this.validTouch = false;
@@ -60,7 +60,7 @@ public class NationPicker : MonoBehaviour {
     void OnTouchUp () {
       // Only a visible flag released close to its touch point counts as a pick.
       if (validTouch && this.renderer.enabled) {
-        if(Mathf.Abs(Input.mousePosition.x - this.initialPosition.x) <= this.horizontalTouchTreshold) {
+        if(Mathf.Abs(Input.mousePosition.x - this.initialPosition.x) <= this.horizontalTouchThreshold) {
           this.control.SetNation(this);
         } 
 
