@@ -24,10 +24,10 @@ public class AnimatedTextureExtendedUV : MonoBehaviour
 		index = index % totalCells;
 		 
 		// Size of every cell
-		float xVal = 1.0f / colCount; 
+		float sizeX = 1.0f / colCount; 
 		float sizeY = 1.0f / rowCount;
 		 
-		Vector2 size = new Vector2 (xVal ,sizeY );
+		Vector2 size = new Vector2 (sizeX ,sizeY );
 		 
 		// split into horizontal and vertical index
 		int uIndex = index % colCount;

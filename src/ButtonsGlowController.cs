@@ -12,12 +12,12 @@ public class ButtonsGlowController : MonoBehaviour {
 		foreach (PickGameMode gameMode in gameModes) {
 			gameMode.glow.renderer.material.SetAlpha(0);
 
-			Vector2 position2 = gameMode.transform.position;
-			Vector2 dimension = gameMode.background.localScale / 2;
+			Vector2 modePosition = gameMode.transform.position;
+			Vector2 halfSize = gameMode.background.localScale / 2;
 
 			// Hit test uses the background's half scale as half-size around the mode's position,
 			// with strict bounds, so a point on the edge misses.
-			if (position2.x - dimension.x < position.x && position2.x + dimension.x > position.x && position2.y - dimension.y < position.y && position2.y + dimension.y > position.y){
+			if (modePosition.x - halfSize.x < position.x && modePosition.x + halfSize.x > position.x && modePosition.y - halfSize.y < position.y && modePosition.y + halfSize.y > position.y){
 				gameMode.glow.renderer.material.SetAlpha(1);
 				
 				if (!isDrag && !gameMode.locked){

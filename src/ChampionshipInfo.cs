@@ -111,7 +111,7 @@ public class ChampionshipInfo {
         hasJustFinished = true;
         switch (phase) {
         case ChampionshipPhase.GroupStage:
-            int randomWinner;
+            int randomMargin;
             ChampGroupTeam player;
             ChampGroupTeam opponent;
             
@@ -137,7 +137,7 @@ public class ChampionshipInfo {
             
             // Margin for the simulated match between the two non-player teams. Range(1, 4) with
             // ints gives 1, 2 or 3.
-            randomWinner = UnityEngine.Random.Range(1, 4);
+            randomMargin = UnityEngine.Random.Range(1, 4);
             // In round 3 the remaining simulated pairing is 1 v 2. Rounds 1 and 2 simulate 2 v 3
             // and 1 v 3. Over three rounds each team plays every other once.
             if (currentRound == 3)
@@ -147,15 +147,15 @@ public class ChampionshipInfo {
                 if (Random.Range(0, 2) == 1)
                 {
                     groupTeams[1].Won();
-                    groupTeams[1].pointDiff += randomWinner;
-                    groupTeams[2].pointDiff -= randomWinner;
+                    groupTeams[1].pointDiff += randomMargin;
+                    groupTeams[2].pointDiff -= randomMargin;
                     groupTeams[2].Lost();
                 }
                 else
                 {
                     groupTeams[2].Won();
-                    groupTeams[2].pointDiff += randomWinner;
-                    groupTeams[1].pointDiff -= randomWinner;
+                    groupTeams[2].pointDiff += randomMargin;
+                    groupTeams[1].pointDiff -= randomMargin;
                     groupTeams[1].Lost();
                 }
 
@@ -175,15 +175,15 @@ public class ChampionshipInfo {
                 if (Random.Range(0, 2) == 1)
                     {
                         groupTeams[2].Won();
-                        groupTeams[2].pointDiff += randomWinner;
-                        groupTeams[3].pointDiff -= randomWinner;
+                        groupTeams[2].pointDiff += randomMargin;
+                        groupTeams[3].pointDiff -= randomMargin;
                         groupTeams[3].Lost();
                     }
                     else
                     {
                         groupTeams[3].Won();
-                        groupTeams[3].pointDiff += randomWinner;
-                        groupTeams[2].pointDiff -= randomWinner;
+                        groupTeams[3].pointDiff += randomMargin;
+                        groupTeams[2].pointDiff -= randomMargin;
                         groupTeams[2].Lost();
                     }
                     break;
@@ -191,15 +191,15 @@ public class ChampionshipInfo {
                     if (Random.Range(0, 2) == 1)
                     {
                         groupTeams[1].Won();
-                        groupTeams[1].pointDiff += randomWinner;
-                        groupTeams[3].pointDiff -= randomWinner;
+                        groupTeams[1].pointDiff += randomMargin;
+                        groupTeams[3].pointDiff -= randomMargin;
                         groupTeams[3].Lost();
                     }
                     else
                     {
                         groupTeams[3].Won();
-                        groupTeams[3].pointDiff += randomWinner;
-                        groupTeams[1].pointDiff -= randomWinner;
+                        groupTeams[3].pointDiff += randomMargin;
+                        groupTeams[1].pointDiff -= randomMargin;
                         groupTeams[1].Lost();
                     }
                     break;
@@ -372,12 +372,12 @@ public class ChampionshipInfo {
                 break;
         }
 
-        int sendLength = saveString.Length;
+        int saveLength = saveString.Length;
 
         // Strips the trailing separator so that Split in Load yields no empty entry for int.Parse.
-        if (sendLength > 0 && saveString[sendLength - 1] == 'a')
+        if (saveLength > 0 && saveString[saveLength - 1] == 'a')
         {
-            saveString = saveString.Substring(0, sendLength - 1);
+            saveString = saveString.Substring(0, saveLength - 1);
         }
 
         PlayerPrefs.SetString("CurrentNations", saveString);
@@ -544,10 +544,10 @@ public class ChampionshipInfo {
     public Nationality GetRandomNation()
     {
         
-        int randomNation = UnityEngine.Random.Range(0, currentNations.Count);
-        Nationality returnval = currentNations[randomNation];
-        currentNations.Remove(returnval);
-        return returnval;
+        int randomIndex = UnityEngine.Random.Range(0, currentNations.Count);
+        Nationality nation = currentNations[randomIndex];
+        currentNations.Remove(nation);
+        return nation;
     }
 
     public void StartGroup()

@@ -137,7 +137,7 @@ public class ChordsSounds : MonoBehaviour {
 		// Pads split the 5.6 wide strip evenly from -2.8; with 4 pads each is 1.4 wide, centred at
 		// -2.1, -0.7, 0.7 and 2.1. No active pads divides by zero.
 		float widthInterval = totalWidth / activeList.Count;
-		float widthInterval2 = initialPosition + widthInterval / 2;
+		float firstPadCenter = initialPosition + widthInterval / 2;
 
 		Vector3 scale = new Vector3 (widthInterval, chordA.plane.transform.localScale.y, chordA.plane.transform.localScale.z);
 
@@ -154,7 +154,7 @@ public class ChordsSounds : MonoBehaviour {
 
 		Vector3 position = new Vector3 (0, 0, 0);
 		for (int i = 0; i < activeList.Count; i++) {
-			position.x = widthInterval2 + i*widthInterval;
+			position.x = firstPadCenter + i*widthInterval;
 			activeList[i].transform.localPosition = position;
 		}
 	}

@@ -21,14 +21,14 @@ public class Helper
 		return new Vector3 (ax, ay, az);
 	}
 	
-	public static OutArray[] ConvertAll<InArray,OutArray> (InArray[] array, Converter<InArray, OutArray> converter)
+	public static TOutput[] ConvertAll<TInput,TOutput> (TInput[] array, Converter<TInput, TOutput> converter)
 	{
 		if (array == null)
 			throw new ArgumentNullException ("array");
 		if (converter == null)
 			throw new ArgumentNullException ("converter");
 		
-		OutArray[] newArray = new OutArray[array.Length];
+		TOutput[] newArray = new TOutput[array.Length];
 		
 		for (int i = 0; i < array.Length; i++) {
 			newArray [i] = converter (array [i]);

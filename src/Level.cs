@@ -250,24 +250,24 @@ public class Level {
 	/// </summary>
 	public void SetBias() {
 		if(Global.matchInfo.levelMode == LevelMode.OnlyTimeMode) {
-			float d=0.0f, r=0.0f;
+			float rewarded=0.0f, rewardSum=0.0f;
 			for (int i = 0; i < obstacles.Length; i++) {
 				// Boxes give no reward, so they are left out of the average.
 				if(obstacles[i] == ObstacleType.Box)
 					continue;
-				d++;
-				r+=reward[i];
+				rewarded++;
+				rewardSum+=reward[i];
 			}
 			
-			// A level with only boxes makes d zero and r/d NaN.
-			int rAvg =  Mathf.RoundToInt(r/d);
+			// A level with only boxes makes rewarded zero and rewardSum/rewarded NaN.
+			int rAvg =  Mathf.RoundToInt(rewardSum/rewarded);
 			// Example: an average reward of 200 for challenge 2 gives 200 * 30 * (1 - 0.4) = 3600,
 			// so copper 2520, silver 2880 and gold 3240.
-			int x = Mathf.CeilToInt(rAvg * 30 * (1f - (Global.matchInfo.challengeNum*5 + 30)/100f));		
+			int total = Mathf.CeilToInt(rAvg * 30 * (1f - (Global.matchInfo.challengeNum*5 + 30)/100f));		
 			
-			copper = Mathf.CeilToInt(x*0.7f);
-			silver = Mathf.CeilToInt(x*0.8f);
-			gold = Mathf.CeilToInt(x*0.9f);
+			copper = Mathf.CeilToInt(total*0.7f);
+			silver = Mathf.CeilToInt(total*0.8f);
+			gold = Mathf.CeilToInt(total*0.9f);
 		}
 	}
 

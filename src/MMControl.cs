@@ -349,7 +349,7 @@ public class MMControl : MonoBehaviour {
         Application.Quit();
     }
 
-    public void UnregisterFlurry(string obj) {
-        Debug.Log("FLURRY: " + obj);
+    public void UnregisterFlurry(string message) {
+        Debug.Log("FLURRY: " + message);
     }
 }

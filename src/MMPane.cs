@@ -51,9 +51,9 @@ public class MMPane : MonoBehaviour {
         this.ToggleColliders(true);
     }
 
-    private void ToggleColliders(bool e) {
+    private void ToggleColliders(bool enable) {
         foreach (var collider in colliders) {
-            collider.enabled = e;
+            collider.enabled = enable;
         }
     }
 

@@ -13,7 +13,7 @@ public class MelodyModeStatus : MonoBehaviour {
 
 	private int chances;
 
-	private float time;
+	private float lastCrackTime;
 
 	/// <summary>
 	/// Three chances, one per trophy pair; positions, rotations and alpha are reset because
@@ -60,7 +60,7 @@ public class MelodyModeStatus : MonoBehaviour {
 	public int CrossOut(){
 		// Hits within 0.5 seconds of the last crack, the length of the crack animation, cost no
 		// chance.
-		if (Time.time - time < 0.5f) return chances;
+		if (Time.time - lastCrackTime < 0.5f) return chances;
 
 		// Trophies break in order g, s, c as chances drop from 3 to 1.
 		if (chances == 3)
@@ -70,7 +70,7 @@ public class MelodyModeStatus : MonoBehaviour {
 		else if (chances == 1)
 			StartCoroutine (CrackTrophy (cLeft, cRight));
 
-		time = Time.time;
+		lastCrackTime = Time.time;
 
 		// Below zero no trophy cracks, but chances still falls and goes negative.
 		return --chances;

@@ -198,8 +198,8 @@ public class NationPickPages : MonoBehaviour {
     }
 
     public void RefreshCurrentPage() {
-        foreach (var but in this.pageDisplayIndicators) {
-            but.localScale = this.indicatorInitialSize;
+        foreach (var indicator in this.pageDisplayIndicators) {
+            indicator.localScale = this.indicatorInitialSize;
         }
 
         // Opens the page holding the player's nation, so nation 20 opens page 1.

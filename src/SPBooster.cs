@@ -18,21 +18,21 @@ public class SPBooster : MonoBehaviour {
 	}
 	
 	private void Check(){
-		float min = 9999;
-		int w = -1;
+		float minDistance = 9999;
+		int nearest = -1;
 		
 		if(levelController.childCount > 0){
 			for(int i=0; i< levelController.childCount; i++){
-				if(min > Vector3.Distance(transform.position, levelController.GetChild(i).position)){
-					min = Vector3.Distance(transform.position, levelController.GetChild(i).position);
-					w = i;
+				if(minDistance > Vector3.Distance(transform.position, levelController.GetChild(i).position)){
+					minDistance = Vector3.Distance(transform.position, levelController.GetChild(i).position);
+					nearest = i;
 				}
 			}
 			
 			// Within 0.5 of the nearest child, it is parented to that child so it rides along.
 			// Otherwise it is unparented.
-			if(min < 0.5f){
-				transform.parent = levelController.GetChild(w);
+			if(minDistance < 0.5f){
+				transform.parent = levelController.GetChild(nearest);
 			} else {
 				transform.parent = null;
 			}

@@ -15,9 +15,9 @@ public class SPChallengePopup : MonoBehaviour {
 	}
 	
 	public void ShowBadges(){
-		foreach(GameObject temp in badges){
+		foreach(GameObject badge in badges){
 			// Badges wait 0.5 s and then fade over 0.5 s. The labels switch immediately.
-			iTween.FadeTo(temp, iTween.Hash("alpha", 1f,"time", 0.5f,"delay", 0.5f,"easetype", iTween.EaseType.linear));
+			iTween.FadeTo(badge, iTween.Hash("alpha", 1f,"time", 0.5f,"delay", 0.5f,"easetype", iTween.EaseType.linear));
 		}
 		
 		for(int i=0; i < bias.Length; i++){
@@ -26,8 +26,8 @@ public class SPChallengePopup : MonoBehaviour {
 	}
 	
 	public void HideBadges(){
-		foreach(GameObject temp in badges){
-			iTween.FadeTo(temp, iTween.Hash("alpha", 0f,"time", 0.5f,"delay", 0.5f,"easetype", iTween.EaseType.linear));
+		foreach(GameObject badge in badges){
+			iTween.FadeTo(badge, iTween.Hash("alpha", 0f,"time", 0.5f,"delay", 0.5f,"easetype", iTween.EaseType.linear));
 		}
 		
 		for(int i=0; i < bias.Length; i++){

@@ -6,9 +6,9 @@ public class SPMatchStatus : MonoBehaviour {
 	public Material flag;
 	public Transform left;
 	
-	public void SetNations(Nationality n1, Nationality n2){
+	public void SetNations(Nationality player, Nationality opponent){
 		// The material is shared, so every renderer using it shows this flag.
-		flag.mainTexture = n1.GetFlagTexture();
-		nationNameLeft.text = n1.shortName;
+		flag.mainTexture = player.GetFlagTexture();
+		nationNameLeft.text = player.shortName;
 	}
 }

@@ -11,15 +11,15 @@ public class SPTrash : MonoBehaviour
     public GameObject down;
 
     private bool closed = false;
-    private float xPosUp;
-    private float xPosDown;
+    private float upAngleX;
+    private float downAngleX;
 
     private void Awake()
 	{
 		// Rest angles are read once in Awake so every close and reopen is relative to the pose the
 		// scene was built with.
-		xPosUp = up.transform.localEulerAngles.x;
-		xPosDown = down.transform.localEulerAngles.x;
+		upAngleX = up.transform.localEulerAngles.x;
+		downAngleX = down.transform.localEulerAngles.x;
 	}
 
 	private void OnCollisionEnter(Collision coll)
@@ -35,7 +35,7 @@ public class SPTrash : MonoBehaviour
                     up,
                     iTween.Hash(
                         "rotation",
-                        new Vector3(xPosUp - 90, 0f, 0f),
+                        new Vector3(upAngleX - 90, 0f, 0f),
                         "isLocal",
                         true,
                         "time",
@@ -48,7 +48,7 @@ public class SPTrash : MonoBehaviour
                     down,
                     iTween.Hash(
                         "rotation",
-                        new Vector3(xPosDown + 30, 0f, 0f),
+                        new Vector3(downAngleX + 30, 0f, 0f),
                         "isLocal",
                         true,
                         "time",
@@ -70,7 +70,7 @@ public class SPTrash : MonoBehaviour
             up,
             iTween.Hash(
                 "rotation",
-                new Vector3(xPosUp, 0f, 0f),
+                new Vector3(upAngleX, 0f, 0f),
                 "isLocal",
                 true,
                 "time",
@@ -83,7 +83,7 @@ public class SPTrash : MonoBehaviour
             down,
             iTween.Hash(
                 "rotation",
-                new Vector3(xPosDown, 0f, 0f),
+                new Vector3(downAngleX, 0f, 0f),
                 "isLocal",
                 true,
                 "time",

@@ -52,7 +52,7 @@ public class SPTrashcan : MonoBehaviour
         }
     }
 
-    private void ShowText(int amount, bool o)
+    private void ShowText(int amount, bool opponent)
     {
         Transform temp = (Transform)Instantiate(points);
         if (amount > 0)
@@ -64,7 +64,7 @@ public class SPTrashcan : MonoBehaviour
             temp.GetComponent<TextMesh>().text = amount.ToString();
         }
 
-        if (o)
+        if (opponent)
         {
             temp.renderer.material = opponentPointsMat;
         }

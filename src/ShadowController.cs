@@ -58,10 +58,10 @@ public class ShadowController : MonoBehaviour {
         
         shadowedObjects.Add(tf);
         // Large shadows are used for the keeper's and shooter's hips, small ones for the ball.
-        Transform tc = Instantiate(largeShadow ? playerShadow : ballShadow) as Transform;
+        Transform shadow = Instantiate(largeShadow ? playerShadow : ballShadow) as Transform;
         // The copy is parented here so it lives and dies with this controller.
-        tc.parent = transform;
-        shadows.Add(tc);
+        shadow.parent = transform;
+        shadows.Add(shadow);
 
         shadowNum = shadowedObjects.Count;
 
@@ -70,9 +70,9 @@ public class ShadowController : MonoBehaviour {
 
     public void ToggleShadowFor(Transform shadowedObject, bool enable) {
         // Objects that were never added are ignored.
-        int objecIndex = shadowedObjects.IndexOf(shadowedObject);
-        if (objecIndex != -1) {
-            shadows[objecIndex].gameObject.SetActive(enable);
+        int objectIndex = shadowedObjects.IndexOf(shadowedObject);
+        if (objectIndex != -1) {
+            shadows[objectIndex].gameObject.SetActive(enable);
         }
     }
 }

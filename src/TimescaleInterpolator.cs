@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class TimescaleInterpolator : MonoBehaviour {
 
-    private float currentFrame;
+    private float currentAngle;
 
     private bool isInterpolating;
 
@@ -22,7 +22,7 @@ public class TimescaleInterpolator : MonoBehaviour {
         enabled = true;
         isInterpolating = true;
         // Starts at 10°. tan(10.8°)^3 ≈ 0.007, so the game resumes almost frozen.
-        currentFrame = 10;
+        currentAngle = 10;
     }
 
     public void Stop() {
@@ -45,10 +45,10 @@ public class TimescaleInterpolator : MonoBehaviour {
 
     private void Update() {
         // Adds 0.8° per frame. tan^3 reaches 1 at 45°, about 44 frames after the start.
-        float t = Mathf.Tan(Mathf.Deg2Rad * (currentFrame += 0.8f));
+        float t = Mathf.Tan(Mathf.Deg2Rad * (currentAngle += 0.8f));
         
         float timeScale = t*t*t;
-        if (currentFrame >= 45 || timeScale >= 1) {
+        if (currentAngle >= 45 || timeScale >= 1) {
             timeScale = 1f;
             Stop();
         }

@@ -12,7 +12,7 @@ public class TrophySwipe : MonoBehaviour {
 	
 	private float actualPosition;
 	private float startPosition;
-	private float time;
+	private float touchDownTime;
 	
 	public void Init(){
 		
@@ -40,7 +40,7 @@ public class TrophySwipe : MonoBehaviour {
 		// Stored negated so that adding the current viewport x gives the drag delta. A full screen
 		// width equals trophys.Length slots.
 		startPosition =  -Camera.main.ScreenToViewportPoint(Input.mousePosition).x * trophys.Length;
-		time = Time.time;
+		touchDownTime = Time.time;
 	}
 	
 	void OnTouchDrag(){
@@ -70,7 +70,7 @@ public class TrophySwipe : MonoBehaviour {
 	void OnTouchUp(){
 		SetAtNearest();
 		// A touch shorter than 0.15 s counts as a tap on the centred trophy.
-		if(Time.time - time < 0.15f){
+		if(Time.time - touchDownTime < 0.15f){
 			this.control.ChampAction();
 		}
 	}
