@@ -71,49 +71,49 @@ public class ChordsSounds : MonoBehaviour {
 					if (chordA.gameObject.activeSelf) break;
 					
 					chordA.gameObject.SetActive(true);
-					activeList[5] = chordA;
+					activeList[(int)Chords.Sounds.A] = chordA;
 					break;
 					
 				case(Chords.Sounds.C):
 					if (chordC.gameObject.activeSelf) break;
 					
 					chordC.gameObject.SetActive(true);
-					activeList[0] = chordC;
+					activeList[(int)Chords.Sounds.C] = chordC;
 					break;
 					
 				case(Chords.Sounds.D):
 					if (chordD.gameObject.activeSelf) break;
 					
 					chordD.gameObject.SetActive(true);
-					activeList[1] = chordD;
+					activeList[(int)Chords.Sounds.D] = chordD;
 					break;
 					
 				case(Chords.Sounds.E):
 					if (chordE.gameObject.activeSelf) break;
 					
 					chordE.gameObject.SetActive(true);
-					activeList[2] = chordE;
+					activeList[(int)Chords.Sounds.E] = chordE;
 					break;
 					
 				case(Chords.Sounds.F):
 					if (chordF.gameObject.activeSelf) break;
 					
 					chordF.gameObject.SetActive(true);
-					activeList[3] = chordF;
+					activeList[(int)Chords.Sounds.F] = chordF;
 					break;
 					
 				case(Chords.Sounds.G):
 					if (chordG.gameObject.activeSelf) break;
 					
 					chordG.gameObject.SetActive(true);
-					activeList[4] = chordG;
+					activeList[(int)Chords.Sounds.G] = chordG;
 					break;
 					
 				case(Chords.Sounds.H):
 					if (chordH.gameObject.activeSelf) break;
 					
 					chordH.gameObject.SetActive(true);
-					activeList[6] = chordH;
+					activeList[(int)Chords.Sounds.H] = chordH;
 					break;
 			}
 		}

@@ -76,7 +76,7 @@ public class GCC_SimonSays : GameControllerChallenge {
 		
 		// Trophy key is "trophy" + mode index 3 + challenge number; -1 means none saved yet, and
 		// the stored trophy is only ever raised, never lowered.
-		int currentTrophy = PlayerPrefs.GetInt("trophy" + 3 + Global.matchInfo.challengeNum, -1);
+		int currentTrophy = PlayerPrefs.GetInt("trophy3" + Global.matchInfo.challengeNum, -1);
 		
 		if(success >= 0.7f) {
 			AchievementsController.UnlockAchievement(TypeOfAchievement.Challenge, "That was easy");
@@ -89,15 +89,15 @@ public class GCC_SimonSays : GameControllerChallenge {
 			if(success < 0.85f) {
 				ui.ShowTrophy(0);
 				if(currentTrophy == -1)
-					PlayerPrefs.SetInt("trophy" + 3 + Global.matchInfo.challengeNum, 0);
+					PlayerPrefs.SetInt("trophy3" + Global.matchInfo.challengeNum, 0);
 			} else if (success < 1f) {
 				ui.ShowTrophy(1);
 				if(currentTrophy < 1)
-					PlayerPrefs.SetInt("trophy" + 3 + Global.matchInfo.challengeNum, 1);
+					PlayerPrefs.SetInt("trophy3" + Global.matchInfo.challengeNum, 1);
 			} else {
 				ui.ShowTrophy(2);
 				if(currentTrophy < 2)
-					PlayerPrefs.SetInt("trophy" + 3 + Global.matchInfo.challengeNum, 2);
+					PlayerPrefs.SetInt("trophy3" + Global.matchInfo.challengeNum, 2);
 			}
 			
 			// Unlock the next challenge only when this is the highest unlocked one, so replaying

@@ -28,25 +28,25 @@ public class GCC_TimeLimit : GameControllerChallenge {
 			AchievementsController.UnlockAchievement(TypeOfAchievement.Challenge, "That was easy");
 			// Trophy key uses mode index 1, so it stays separate from the memory challenge's keys
 			// for the same challenge number.
-			int curTrophy = PlayerPrefs.GetInt("trophy" + 1 + Global.matchInfo.challengeNum, -1);
+			int curTrophy = PlayerPrefs.GetInt("trophy1" + Global.matchInfo.challengeNum, -1);
 
 			if (score >= levelController.currentCopper && score < levelController.currentSilver)
 			{
 				ui.ShowTrophy(0);
 				if(curTrophy == -1)
-					PlayerPrefs.SetInt("trophy" + 1 + Global.matchInfo.challengeNum, 0);
+					PlayerPrefs.SetInt("trophy1" + Global.matchInfo.challengeNum, 0);
 			}
 			else if (score >= levelController.currentSilver && score < levelController.currentGold)
 			{
 				ui.ShowTrophy(1);
 				if(curTrophy < 1)
-					PlayerPrefs.SetInt("trophy" + 1 + Global.matchInfo.challengeNum, 1);
+					PlayerPrefs.SetInt("trophy1" + Global.matchInfo.challengeNum, 1);
 			}
 			else if (score >= levelController.currentGold)
 			{
 				ui.ShowTrophy(2);
 				if(curTrophy < 2)
-					PlayerPrefs.SetInt("trophy" + 1 + Global.matchInfo.challengeNum, 2);
+					PlayerPrefs.SetInt("trophy1" + Global.matchInfo.challengeNum, 2);
 			}
 			// Advance the unlock counter only when this is the newest unlocked challenge and more
 			// remain in the mode.
