@@ -137,7 +137,7 @@ public class ChampionshipInfo {
             
             // Margin for the simulated match between the two non-player teams. Range(1, 4) with
             // ints gives 1, 2 or 3.
-            randomMargin = UnityEngine.Random.Range(1, 4);
+            randomMargin = Random.Range(1, 4);
             // In round 3 the remaining simulated pairing is 1 v 2. Rounds 1 and 2 simulate 2 v 3
             // and 1 v 3. Over three rounds each team plays every other once.
             if (currentRound == 3)
@@ -410,7 +410,7 @@ public class ChampionshipInfo {
             
             // Index layout of CurrentNations: Quarter has 4 group nations then 8 quarter slots
             // (4..11). Semi onward has quarter 0..7, semi 8..11, final 12..13.
-            Nationality[] nations = Helper.ConvertAll<string, Nationality>(PlayerPrefs.GetString("CurrentNations").Split(new char[] { 'a' }),
+            Nationality[] nations = Helper.ConvertAll<string, Nationality>(PlayerPrefs.GetString("CurrentNations").Split('a'),
                      s => Global.nations[int.Parse(s)]);
             
             currentRound = PlayerPrefs.GetInt("CurrentRound");
@@ -418,7 +418,7 @@ public class ChampionshipInfo {
             switch (phase)
             {
                 case ChampionshipPhase.GroupStage:
-                    groupTeams = Helper.ConvertAll<string, ChampGroupTeam>(PlayerPrefs.GetString("SavedGroupTeams", "0.0.0.0.0.0a0.0.0.0.0.0a0.0.0.0.0.0a0.0.0.0.0.0").Split(new char[] { 'a' }), s => new ChampGroupTeam(s));
+                    groupTeams = Helper.ConvertAll<string, ChampGroupTeam>(PlayerPrefs.GetString("SavedGroupTeams", "0.0.0.0.0.0a0.0.0.0.0.0a0.0.0.0.0.0a0.0.0.0.0.0").Split('a'), s => new ChampGroupTeam(s));
 
                     
                     for (int i = 0; i < 4; i++)
@@ -431,7 +431,7 @@ public class ChampionshipInfo {
                     
                     break;
                 case ChampionshipPhase.Quarter:
-                    groupTeams = Helper.ConvertAll<string, ChampGroupTeam>(PlayerPrefs.GetString("SavedGroupTeams", "0.0.0.0.0.0a0.0.0.0.0.0a0.0.0.0.0.0a0.0.0.0.0.0").Split(new char[] { 'a' }), s => new ChampGroupTeam(s));
+                    groupTeams = Helper.ConvertAll<string, ChampGroupTeam>(PlayerPrefs.GetString("SavedGroupTeams", "0.0.0.0.0.0a0.0.0.0.0.0a0.0.0.0.0.0a0.0.0.0.0.0").Split('a'), s => new ChampGroupTeam(s));
                     
                     for (int i = 0; i < 4; i++)
                     {
@@ -544,7 +544,7 @@ public class ChampionshipInfo {
     public Nationality GetRandomNation()
     {
         
-        int randomIndex = UnityEngine.Random.Range(0, currentNations.Count);
+        int randomIndex = Random.Range(0, currentNations.Count);
         Nationality nation = currentNations[randomIndex];
         currentNations.Remove(nation);
         return nation;
@@ -666,7 +666,7 @@ public class ChampionshipInfo {
         for (int i = 0; i < 4; i++)
         {
             if (i != playerLadderPos)
-                semi[i] = UnityEngine.Random.Range(0, 2) == 0 ? quarter[i * 2] : quarter[i * 2 + 1];
+                semi[i] = Random.Range(0, 2) == 0 ? quarter[i * 2] : quarter[i * 2 + 1];
         }
 
         currentOpponent = semi[playerLadderPos % 2 == 1 ? playerLadderPos - 1 : playerLadderPos + 1];
@@ -684,12 +684,12 @@ public class ChampionshipInfo {
         {
             // A player in semi slots 0 or 1 lands in final slot 0 and faces a random winner from
             // semi pair 2/3, and the reverse.
-            final[1] = UnityEngine.Random.Range(0, 2) == 0 ? semi[2] : semi[3];
+            final[1] = Random.Range(0, 2) == 0 ? semi[2] : semi[3];
             currentOpponent = final[1];
         }
         else
         {
-            final[0] = UnityEngine.Random.Range(0, 2) == 0 ? semi[0] : semi[1];
+            final[0] = Random.Range(0, 2) == 0 ? semi[0] : semi[1];
             currentOpponent = final[0];
         }
     }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class GameControllerBase : MonoBehaviour
@@ -84,7 +83,7 @@ public class GameControllerBase : MonoBehaviour
 	{
 		// Keeper target: x is in -0.83 to 0.83 and y is in -0.24 to 0.96, from Random.value in [0,
 		// 1].
-		keeper.MoveToShotPosition(-(UnityEngine.Random.value * 500-250)/300, (UnityEngine.Random.value * 300-60)/250);
+		keeper.MoveToShotPosition(-(Random.value * 500-250)/300, (Random.value * 300-60)/250);
 	}
 	
 	private void SetTimescale(float newTimescale)

@@ -10,7 +10,7 @@ public class MMControl : MonoBehaviour {
     /// <summary>
     /// Pane to open once the current pane finishes hiding; set back to Main after each switch.
     /// </summary>
-    private MMControl.Pane pendingPane;
+    private Pane pendingPane;
 
     private enum Pane {
       Main,
@@ -48,26 +48,26 @@ public class MMControl : MonoBehaviour {
         // The first run ever goes straight to nation pick.
         if (PlayerPrefs.GetInt("RunCounter", 0) == 0) {
             PlayerPrefs.SetInt("RunCounter", 1);
-            SwitchToPane(MMControl.Pane.NationPick);
+            SwitchToPane(Pane.NationPick);
         } else if (Global.championship != null) {
             // After a championship match, the result decides which pane opens; the flag is then
             // cleared so a later menu load shows Main.
             if (Global.championship.hasJustFinished == true) {
                 if (Global.championship.eliminated) {
-                    SwitchToPane(MMControl.Pane.ChampEliminated);
+                    SwitchToPane(Pane.ChampEliminated);
                 } else if (Global.championship.IsPlayerChampion()) {
-                    SwitchToPane(MMControl.Pane.ChampWon);
+                    SwitchToPane(Pane.ChampWon);
                 } else if (Global.championship.ShouldShowGroupPane()) {
-                    SwitchToPane(MMControl.Pane.ChampGroup);
+                    SwitchToPane(Pane.ChampGroup);
                 } else {
-                    SwitchToPane(MMControl.Pane.ChampLadder);
+                    SwitchToPane(Pane.ChampLadder);
                 }
             } else {
-                SwitchToPane(MMControl.Pane.Main);
+                SwitchToPane(Pane.Main);
             }
             Global.championship.hasJustFinished = false;
         } else {
-            SwitchToPane(MMControl.Pane.Main);
+            SwitchToPane(Pane.Main);
         }
 
         AchievementsController.LoadAchievements();
@@ -109,7 +109,7 @@ public class MMControl : MonoBehaviour {
     /// Switching is two-phase: the current pane hides and calls back CurrentMenuHidingFinished,
     /// which opens pendingPane.
     /// </summary>
-    private void SwitchToPane(MMControl.Pane pane) {
+    private void SwitchToPane(Pane pane) {
 
         this.pendingPane = pane;
 
@@ -178,16 +178,16 @@ public class MMControl : MonoBehaviour {
             break;
         }
 
-        this.pendingPane = MMControl.Pane.Main;
+        this.pendingPane = Pane.Main;
     }
 
     private void ShowMain() {
-        this.SwitchToPane(MMControl.Pane.Main);
+        this.SwitchToPane(Pane.Main);
     }
 
     //nationpick pane callback
     private void NationPickAction() {
-        this.SwitchToPane(MMControl.Pane.NationPick);
+        this.SwitchToPane(Pane.NationPick);
     }
 
     public void TrainingAction() {
@@ -195,7 +195,7 @@ public class MMControl : MonoBehaviour {
     }
 
     public void ChallengeAction() {
-        this.SwitchToPane(MMControl.Pane.Challenge);
+        this.SwitchToPane(Pane.Challenge);
     }
 
     /// <summary>
@@ -206,11 +206,11 @@ public class MMControl : MonoBehaviour {
             Global.LoadChampionship();
 
             if (Global.championship.eliminated) {
-                SwitchToPane(MMControl.Pane.ChampEliminated);
+                SwitchToPane(Pane.ChampEliminated);
             } else if (Global.championship.IsPlayerChampion()) {
-                SwitchToPane(MMControl.Pane.ChampWon);
+                SwitchToPane(Pane.ChampWon);
             } else {
-                SwitchToPane(MMControl.Pane.ChampLoad);
+                SwitchToPane(Pane.ChampLoad);
             }
         } else {
             this.StartChamp();
@@ -228,33 +228,33 @@ public class MMControl : MonoBehaviour {
             if (champ.phase == ChampionshipInfo.ChampionshipPhase.GroupStage) {
                 this.Game();
             } else {
-                this.SwitchToPane(MMControl.Pane.ChampLadder);
+                this.SwitchToPane(Pane.ChampLadder);
             }
         }
     }
 
     public void StartChamp() {
         Global.NewChampionship(Global.PlayerNationNum);
-        this.SwitchToPane(MMControl.Pane.ChampGroup);
+        this.SwitchToPane(Pane.ChampGroup);
     }
 
     public void EraseChampAndShowMain() {
         ChampionshipInfo.Clear();
-        this.SwitchToPane(MMControl.Pane.Main);
+        this.SwitchToPane(Pane.Main);
     }
 
     public void LoadChampionship() {
         if (Global.championship.phase == ChampionshipInfo.ChampionshipPhase.GroupStage) {
-            this.SwitchToPane(MMControl.Pane.ChampGroup);
+            this.SwitchToPane(Pane.ChampGroup);
         } else {
-            this.SwitchToPane(MMControl.Pane.ChampLadder);
+            this.SwitchToPane(Pane.ChampLadder);
         }
     }
 
     public void StartNewChampionship() {
         ChampionshipInfo.Clear();
         Global.NewChampionship(Global.PlayerNationNum);
-        this.SwitchToPane(MMControl.Pane.ChampGroup);
+        this.SwitchToPane(Pane.ChampGroup);
     }
 
     /// <summary>

@@ -44,11 +44,11 @@ public class NationPickPages : MonoBehaviour {
     }
 
     public void TogglePaneChange(bool option) {
-        this.isChangingPage = option; ;
+        this.isChangingPage = option;
     }
 
     public void ResetCurrentPage() {
-        this.pageDisplayIndicators[this.currentPage].localScale = this.indicatorInitialSize; ;
+        this.pageDisplayIndicators[this.currentPage].localScale = this.indicatorInitialSize;
         this.currentPage = 0;
         this.pageDisplayIndicators[this.currentPage].localScale *= this.indicatorResizeAmount;
     }

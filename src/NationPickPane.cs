@@ -122,7 +122,7 @@ public class NationPickPane : MMPane {
 		nationPages.Reset();
 		
 		iTween.FadeTo(chooseCountryLabel, iTween.Hash("alpha", 0f, "time", 0.5f));
-		iTween.FadeTo(model.gameObject, iTween.Hash("alpha", 0f, "time", 0.5f));
+		iTween.FadeTo(model, iTween.Hash("alpha", 0f, "time", 0.5f));
 		iTween.FadeTo(nationName.gameObject, iTween.Hash("alpha", 0f, "time", 0.5f));
 		
 		iTween.FadeTo(barDown, iTween.Hash("alpha", 0f, "time", 0.5f));

@@ -27,12 +27,12 @@ public class NationPickUniformVariantPicker : MonoBehaviour {
     private void SwitchAction() {
         if (this.currentVariant == Nationality.Variant.Home) {
             this.currentVariant = Nationality.Variant.Away;
-            away.transform.SetLocalPositionX(-0.25f);
-            home.transform.SetLocalPositionX(-0.15f);
+            away.SetLocalPositionX(-0.25f);
+            home.SetLocalPositionX(-0.15f);
         } else {
             this.currentVariant = Nationality.Variant.Home;
-            away.transform.SetLocalPositionX(-0.15f);
-            home.transform.SetLocalPositionX(-0.25f);
+            away.SetLocalPositionX(-0.15f);
+            home.SetLocalPositionX(-0.25f);
         }
 
         this.control.UniformVariantSwitched();

@@ -13,7 +13,7 @@ public class Nationality {
         Home,
         Away
     }
-    public Nationality.Variant uniformVariant;
+    public Variant uniformVariant;
 
 
 

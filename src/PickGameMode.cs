@@ -22,22 +22,22 @@ public class PickGameMode : MonoBehaviour {
 			if (Global.unlockedChallenge[2] == -1){
 				// Each Init on a locked mode adds another handler; OnDestroy removes one from each
 				// event.
-				Global.UnlockChallengeEvent1 += new Global.UnlockChallenge(Unlock);
+				Global.UnlockChallengeEvent1 += Unlock;
 				locked = true;
 			}else locked = false;
 		}else if (levelMode == LevelMode.OnlyTimeMode){
 			if (Global.unlockedChallenge[1] == -1){
-				Global.UnlockChallengeEvent1 += new Global.UnlockChallenge(Unlock);
+				Global.UnlockChallengeEvent1 += Unlock;
 				locked = true;
 			}else locked = false;	
 		}else if (levelMode == LevelMode.KeepUp){
 			if (Global.unlockedChallenge[4] == -1){
-				Global.UnlockChallengeEvent2 += new Global.UnlockChallenge(Unlock);
+				Global.UnlockChallengeEvent2 += Unlock;
 				locked = true;
 			}else locked = false;	
 		}else if (levelMode == LevelMode.EndlessMelody){
 			if (Global.unlockedChallenge[5] == -1){
-				Global.UnlockChallengeEvent2 += new Global.UnlockChallenge(Unlock);
+				Global.UnlockChallengeEvent2 += Unlock;
 				locked = true;
 			}else locked = false;
 		}
@@ -80,7 +80,7 @@ public class PickGameMode : MonoBehaviour {
 	}
 
 	private void OnDestroy(){
-		Global.UnlockChallengeEvent1 -= new Global.UnlockChallenge(Unlock);
-		Global.UnlockChallengeEvent2 -= new Global.UnlockChallenge(Unlock);
+		Global.UnlockChallengeEvent1 -= Unlock;
+		Global.UnlockChallengeEvent2 -= Unlock;
 	}
 }

@@ -50,7 +50,7 @@ public class SPBoxes : MonoBehaviour {
 	}
 	
 	void Move(GameObject temp){
-		iTween.MoveBy(temp, iTween.Hash("amount", new Vector3(-1, 0.5f, 0),"speed", 1f, "easetype", iTween.EaseType.linear,"oncompletetarget", gameObject, "oncomplete", "FadeOut", "oncompleteparams", temp.gameObject));
+		iTween.MoveBy(temp, iTween.Hash("amount", new Vector3(-1, 0.5f, 0),"speed", 1f, "easetype", iTween.EaseType.linear,"oncompletetarget", gameObject, "oncomplete", "FadeOut", "oncompleteparams", temp));
 	}
 	
 	void FadeOut(GameObject temp){

@@ -35,8 +35,8 @@ public class SPUIControl : MonoBehaviour
     {
         matchStatus.SetNations(matchInfo.player, matchInfo.opponent);
         matchStatus.gameObject.SetActive(false);
-        resultsPane.nextChallenge.gameObject.SetActive(true);
-        resultsPane.MPPlayAgain.gameObject.SetActive(false);
+        resultsPane.nextChallenge.SetActive(true);
+        resultsPane.MPPlayAgain.SetActive(false);
         restartButton.SetActive(true);
         Debug.Log("[SPUIC] Init");
     }
