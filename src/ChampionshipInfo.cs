@@ -319,7 +319,7 @@ public class ChampionshipInfo {
                     savedTeams += groupTeams[i] + "a";
                 }
                 
-                // Drops the trailing "a" before saving. The "a" added back on line 286 comes after
+                // Drops the trailing "a" before saving. The "a" added back below comes after
                 // that save, so the stored value never has it.
                 savedTeams = savedTeams.Substring(0, savedTeams.Length - 1);
                 PlayerPrefs.SetString("SavedGroupTeams", savedTeams);

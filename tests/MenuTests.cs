@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// The menu through the host: one test per item of the menu issue, then rules those items rest on.
+/// The menu through the host: one test per menu job, then rules those jobs rest on.
 /// </summary>
 public class MenuTests
 {
